@@ -1,0 +1,9 @@
+namespace Dradatia.MBusParser.Engine
+{
+    internal class ParserException : System.Exception
+    {
+        public ParserException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dradatia.MBusParser.Engine
+{
+    internal class ParserNotImplementedException : System.NotImplementedException
+    {
+        public ParserNotImplementedException()
+        {
+        }
+    }
+}

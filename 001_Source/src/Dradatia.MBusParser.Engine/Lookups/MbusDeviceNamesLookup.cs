@@ -1,0 +1,11 @@
+using Dradatia.Interfaces.Mbus.Info;
+
+namespace Dradatia.MBusParser.Engine
+{
+    class MbusDeviceNamesLookup : MultiLookup<string, MbusDeviceName>
+    {
+        public MbusDeviceNamesLookup()
+        {
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Collections.Generic;
+using Dradatia.Interfaces.Mbus.Info;
+
+namespace Dradatia.MBusParser.Engine
+{
+	/// <summary>
+	/// IEqualityComparer comparing an IMbusTelegram to another one for equality. There is no public constructor. For an instance, see <b>IMbusTelegram.MeterEqualityComparer</b> property.
+	/// </summary>
+	public class MbusTelegramMeterEqualityComparer : IEqualityComparer<IMbusTelegram>
+	{
+		/// <summary>
+		/// When set to true, the Repeated flag of the telegram is ignored when deciding about equality.
+		/// </summary>
+		public bool IgnoreRepeated { get; private set; }
+
+		private MbusTelegramMeterEqualityComparer(bool ignoreRepeated = false)
+		{
+			IgnoreRepeated = ignoreRepeated;
+		}
+
+		[ExcludeFromCodeCoverage]
+		public bool Equals(IMbusTelegram left, IMbusTelegram right)
+		{
+			if (left == null || right == null)
+				return (object)left == (object)right;
+
+			if ((object)left == (object)right)
+				return true;
+
+			if (left.LinkMeterAddress != right.LinkMeterAddress) return false;
+			if (left.LinkManufacturer != right.LinkManufacturer) return false;
+			if (left.LinkDevicetype != right.LinkDevicetype) return false;
+			if (left.LinkVersion != right.LinkVersion) return false;
+			if (left.MeterAddress != right.MeterAddress) return false;
+			if (left.Manufacturer != right.Manufacturer) return false;
+			if (left.Devicetype != right.Devicetype) return false;
+			if (left.Version != right.Version) return false;
+			if (IgnoreRepeated) return true;
+			if (left.Repeated != right.Repeated) return false;
+
+			return true;
+		}
+
+
+		public int GetHashCode(IMbusTelegram t)
+		{
+			unchecked
+			{
+				int hash = 17;
+
+				hash = hash * 31 + t.LinkMeterAddress.GetHashCode();
+				hash = hash * 31 + t.LinkManufacturer.GetHashCode();
+				hash = hash * 31 + t.LinkVersion.GetHashCode();
+				hash = hash * 31 + t.LinkDevicetype.GetHashCode();
+				hash = hash * 31 + t.MeterAddress.GetHashCode();
+				hash = hash * 31 + t.Manufacturer.GetHashCode();
+				hash = hash * 31 + t.Devicetype.GetHashCode();
+				hash = hash * 31 + t.Version.GetHashCode();
+				if (IgnoreRepeated) return hash;
+				hash = hash * 31 + t.Repeated.GetHashCode();
+
+				return hash;
+			}
+		}
+	}
+}

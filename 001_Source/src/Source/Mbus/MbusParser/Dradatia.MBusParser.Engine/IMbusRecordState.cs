@@ -1,0 +1,7 @@
+namespace Dradatia.MBusParser.Engine
+{
+    internal interface IMbusRecordState
+    {
+        IMbusRecordState Dissect(MbusApplicationLayerDissector.MbusRecordDissectorContext myContext);
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace Dradatia.Activation.Client {
+    static class Program {
+        /// <summary>
+        /// Der Haupteinstiegspunkt für die Anwendung.
+        /// </summary>
+        [STAThread]
+        static void Main() {
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+
+            var r = new ActivationClientControl();
+            r.Run();
+		}
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dradatia.Applications.AMBILLeasyReader {
+    using System;
+
+    public interface IDeviceChangedObserver {
+        event EventHandler DeviceChanged;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dradatia.MBusParser.Engine.Receiver {
+    public interface IReceiverParameters
+    {
+        ReceiverType ReceiverType { get; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Dradatia.Interfaces.Mbus.Com
+{
+    /// <summary>
+    /// A message a comm channel can send.
+    /// </summary>
+    public interface iMessage
+    {
+        bool isValid { get; }
+
+        byte[] ToBytes();
+
+        iMessage Copy();
+    }
+}

@@ -7,9 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Dradatia.Interfaces.Mbus.Com;
 using Dradatia.MBusParser.Engine.Extensions.Array;
-using Dradatia.MBusParser.Engine.Extensions.Collections;
-using Dradatia.MBusParser.Engine.Extensions.Converters;
-using Dradatia.MBusParser.Engine.Utilities;
 using enuCommDeviceType = Dradatia.Interfaces.Mbus.Com.enuCommDeviceType;
 
 namespace Dradatia.MBusParser.Engine.Receiver
@@ -434,6 +431,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
         CMD_RESET_REQ = 0x05,
         CMD_SET_CHANNEL_REQ = 0x06,
         CMD_SET_REQ = 0x09,
+        ConfigCc1125 = CMD_SET_REQ,
         CMD_GET_REQ = 0x0A,
         CMD_SERIALNO_REQ = 0x0B,
         CMD_RSSI_REQ = 0x0D,

@@ -40,6 +40,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 case ReceiverType.MbusSerialReceiver: return enuCommDeviceType.SimpleSerialCommDev;
                 case ReceiverType.HydrometerReceiver: return enuCommDeviceType.SerialEventDriven;
                 case ReceiverType.RacReceiver: return enuCommDeviceType.SerialEventDrivenRac;
+                case ReceiverType.RacReceiverUsb: return enuCommDeviceType.Serial;
                 default: return enuCommDeviceType.SimpleSerialCommDev;
             }
         }

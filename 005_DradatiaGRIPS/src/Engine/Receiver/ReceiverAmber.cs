@@ -44,6 +44,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 { typeof(ConnectedWaitingState), new ConnectedWaitingState(this) },
                 { typeof(DisconnectingState), new DisconnectingState(this) }
             };
+            State = States[typeof(DisconnectedState)];
 
             StateHandlingThread = new Thread(DoStateHandling) { IsBackground = true };
             StateHandlingThread.Start();

@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using Dradatia.MBusParser.Engine.Extensions.Converters;
-using MBusParserLib.Language;
 
 namespace Dradatia.MBusParser.Engine.Receiver
 {

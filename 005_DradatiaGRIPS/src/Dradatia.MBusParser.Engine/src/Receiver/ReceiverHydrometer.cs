@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 
 using Dradatia.Interfaces.Mbus.Com;
-using Dradatia.Interfaces.Utilities;
 using Dradatia.MBusParser.Engine.Extensions.Array;
 using Dradatia.Logging;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 
 using Dradatia.Interfaces.Mbus.Com;
-using Dradatia.Interfaces.Utilities;
 using Dradatia.MBusParser.Engine.Extensions.Array;
 using Dradatia.Logging;
 
@@ -171,6 +170,45 @@ namespace Dradatia.MBusParser.Engine.Receiver {
 
 
             Parameters.Log.Debug("Thread {0}: Exits", Thread.CurrentThread.Name);
+        }
+
+        public void ClearBuffer()
+        {
+        }
+
+        public void TurnOff()
+        {
+        }
+
+        public void SaveCommLog(string strPath)
+        {
+            CommChannel.SaveCommLog(strPath);
+        }
+
+        private bool WaitForState(int maxTime, ReceiverState state)
+        {
+            var waitBetweenRetries = 10;
+            var time = 0;
+
+            var receiverState = ReceiverState;
+            while (receiverState != state && time < maxTime)
+            {
+                time += waitBetweenRetries;
+                Thread.Sleep(waitBetweenRetries);
+                receiverState = ReceiverState;
+            }
+            return receiverState == state;
+        }
+
+        public bool TestReceiver(int maxTime = 400)
+        {
+            var wasEnabled = Enabled;
+            EnableReceiver();
+            var result = WaitForState(maxTime / 2, ReceiverState.ConnectedWaiting);
+            result &= WaitForState(maxTime / 2, ReceiverState.ConnectedRequesting);
+            if (!wasEnabled)
+                DisableReceiver();
+            return result;
         }
 
         private bool ConnectToReceiver()

@@ -3240,11 +3240,38 @@ namespace Dradatia.MBusParser.Engine {
         }
         
         /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die M-Bus network ähnelt.
+        /// </summary>
+        public static string ReceiverTypeMbusNetwork {
+            get {
+                return ResourceManager.GetString("ReceiverTypeMbusNetwork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die M-Bus serial ähnelt.
+        /// </summary>
+        public static string ReceiverTypeMbusSerial {
+            get {
+                return ResourceManager.GetString("ReceiverTypeMbusSerial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die Rac ähnelt.
         /// </summary>
         public static string ReceiverTypeRac {
             get {
                 return ResourceManager.GetString("ReceiverTypeRac", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die Rac USB ähnelt.
+        /// </summary>
+        public static string ReceiverTypeRacUsb {
+            get {
+                return ResourceManager.GetString("ReceiverTypeRacUsb", resourceCulture);
             }
         }
         
@@ -4118,6 +4145,15 @@ namespace Dradatia.MBusParser.Engine {
         public static string VIFDescriptionAccessCodeUser {
             get {
                 return ResourceManager.GetString("VIFDescriptionAccessCodeUser", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Sucht eine lokalisierte Zeichenfolge, die access number ähnelt.
+        /// </summary>
+        public static string VIFDescriptionAccessNumber {
+            get {
+                return ResourceManager.GetString("VIFDescriptionAccessNumber", resourceCulture);
             }
         }
         

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Dradatia.MBusParser.Engine.Extensions.String;
 
 namespace Dradatia.Activation.Base
 {

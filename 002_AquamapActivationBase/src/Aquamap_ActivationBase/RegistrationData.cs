@@ -124,6 +124,14 @@ namespace Dradatia.Activation.Base
 
 
 		
+		/// <summary>
+		/// Lists what is missing from the start on.
+		/// </summary>
+		public RegistrationDataEasyreader()
+		{
+			ActualizeValidity();
+		}
+
 		protected override void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
 		{
 			base.OnPropertyChanged(propertyName);

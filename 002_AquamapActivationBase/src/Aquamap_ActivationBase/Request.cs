@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using Dradatia.MBusParser.Engine.Extensions.String;
 
 namespace Dradatia.Activation.Base
 {

@@ -23,7 +23,11 @@ namespace Dradatia.Applications.AMBILLeasyReader
             }
             // Set the Watermark (Cue Prompting) text for the TextBox using 
             //  the EM_SETCUEBANNER message.
-            SendMessage(textbox.Handle, EM_SETCUEBANNER, (IntPtr)myParam, cuetext);
+            try
+            {
+                SendMessage(textbox.Handle, EM_SETCUEBANNER, (IntPtr)myParam, cuetext);
+            }
+            catch (TypeLoadException) { } // user32 missing (Mono): no cue banner
         }
 
         public static string GetPropertyName<T>(Expression<Func<T>> propertyLambda) {

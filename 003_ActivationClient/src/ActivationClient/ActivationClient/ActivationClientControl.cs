@@ -3,7 +3,6 @@ using Dradatia.Logging;
 namespace Dradatia.Activation.Client
 {
     using Base;
-    using Language = Language.Language;
 
     /// <summary>
     /// Sets up and runs the activation client

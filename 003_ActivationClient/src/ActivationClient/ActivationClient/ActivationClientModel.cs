@@ -8,6 +8,8 @@ namespace Dradatia.Activation.Client
     using System.IO;
     using System.Net;
     using System.Net.Http;
+    using System.Security.Cryptography;
+    using System.Text;
     using System.Threading.Tasks;
 
     /// <summary>
@@ -189,7 +191,7 @@ namespace Dradatia.Activation.Client
         /// <param name="licenseName"></param>
         /// <param name="activationClientViewTexts"></param>
         /// <param name="log"></param>
-        /// <param name="pubKey"></param>
+        /// <param name="pubKey">the software id: application id of the request and licence</param>
         public ActivationClientModel(
             string activationName,
             string licenseName,
@@ -197,22 +199,25 @@ namespace Dradatia.Activation.Client
             ILog log,
             string pubKey)
         {
-            _PubKey = pubKey;
+            _PubKey = Crypto.PubKey;
 
-            _RequestPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Aquametro\" + activationName;
-            _LicensePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Aquametro\" + licenseName;
+            _RequestPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Aquametro", activationName);
+            _LicensePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Aquametro", licenseName);
 
             Log = log;
             Data = new ActivationData<TReg, TLic>();
-            Request = new Request<TReg, TLic>();
-            LicenseControl = new LicenseControl<TReg, TLic>();
+            Data.ApplicationId = pubKey;
+            Data.HardwareId = GetHardwareId();
+            Request = new Request<TReg, TLic>(Data, pubKey);
+            LicenseControl = new LicenseControl<TReg, TLic>(Data);
+            License = new License<TReg, TLic>(Data);
 
             // Register event handlers to update request and license validity
             Data.PropertyChanged += Data_PropertyChanged;
             Data.RegistrationData.PropertyChanged += RegistrationData_PropertyChanged;
             Request.PropertyChanged += Request_PropertyChanged;
             LicenseControl.PropertyChanged += Data_PropertyChanged;
-            LicenseControl.SetFromFile(_LicensePath);
+            License.FromFile(_LicensePath);
             this.ActivationClientViewTexts = activationClientViewTexts;
 
             // Check if license file exists and is valid
@@ -247,14 +252,26 @@ namespace Dradatia.Activation.Client
             if (LicenseValid)
             {
                 ActivationStatus = enuActivationStatus.Activated;
+                Directory.CreateDirectory(Path.GetDirectoryName(_LicensePath));
                 License.ToFile(_LicensePath); // Safe license to file if license is okay
             }
         }
 
         private void RegistrationData_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(Dradatia.Activation.Base.RegistrationData.ClientId))
+            if (e.PropertyName == nameof(IRegistrationData.ClientId))
                 Data.ClientId = Data.RegistrationData.ClientId;
+        }
+
+        /// <summary>
+        /// Stable id of this machine: 8 hex digits of a hash over its machine id, never 00000000
+        /// </summary>
+        private static string GetHardwareId()
+        {
+            string machineId = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim()
+                : Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Cryptography", "MachineGuid", null) as string ?? Environment.MachineName;
+            uint hash = BitConverter.ToUInt32(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(machineId)), 0);
+            return (hash == 0 ? 1 : hash).ToString("X8");
         }
 
         /// <summary>

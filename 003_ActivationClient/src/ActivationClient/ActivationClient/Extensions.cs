@@ -26,7 +26,11 @@ namespace Dradatia.Activation.Client
                 wParam = 0x01;
             }
 
-            SendMessage(textbox.Handle, EM_SETCUEBANNER, (System.IntPtr)wParam, cuetext);
+            try
+            {
+                SendMessage(textbox.Handle, EM_SETCUEBANNER, (System.IntPtr)wParam, cuetext);
+            }
+            catch (System.TypeLoadException) { } // user32 missing (Mono): no cue banner
         }
 
         #endregion

@@ -19,6 +19,14 @@ namespace Dradatia.MBusParser.Engine.Extensions.String
             return bytes;
         }
 
+        /// <summary>
+        /// Breaks the string into lines of length characters, joined with "\r\n" (no trailing break).
+        /// </summary>
+        public static string LineEvery(this string text, int length)
+        {
+            return Regex.Replace(text, "(.{" + length + "})(?!$)", "$1\r\n");
+        }
+
         public static string WildcardToRegex(string pattern)
         {
             return "^" + Regex.Escape(pattern).

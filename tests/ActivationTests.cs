@@ -83,7 +83,7 @@ namespace Dradatia.Tests
         }
 
         [Fact]
-        public void LicenceSignedInProcessWithTheBaseKeyLicensesAndIsSavedForTheNextStart()
+        public void LicenceSignedInProcessWithTheBaseKeyLicensesAndIsSaved()
         {
             Model m = NewModel();
             Fill(m.Data.RegistrationData, "anna@example.org");

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
-using Dradatia.Interfaces.Mbus.Info;
 
 namespace Dradatia.MBusParser.Engine
 {

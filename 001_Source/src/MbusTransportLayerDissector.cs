@@ -1,4 +1,3 @@
-using Dradatia.Interfaces.Mbus.Info;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Dradatia.Logging;

@@ -6,7 +6,6 @@ namespace Dradatia.MBusParser.Engine
     using Dradatia.Interfaces.Mbus.Com;
     using Dradatia.Logging;
     using Dradatia.MBusParser.Engine.Extensions.String;
-    using Node = Dradatia.MBusParser.Engine.Node;
 
     public class HydroXmlFileHandler: ITelegramProvider
     {

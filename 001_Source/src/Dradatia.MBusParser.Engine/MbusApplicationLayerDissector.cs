@@ -1,4 +1,3 @@
-using Dradatia.Interfaces.Mbus.Com.Dissector;
 using Dradatia.MBusParser.Engine.Extensions.Array;
 using Dradatia.MBusParser.Engine.Extensions.Enum;
 using Dradatia.MBusParser.Engine.Extensions.String;

@@ -27,6 +27,11 @@ namespace Dradatia.MBusParser.Engine
         {
         }
 
+        /// <summary>
+        /// A 16 byte key is an AES-128 key, an 8 byte key a Prios key
+        /// </summary>
+        public TelegramKeyType Type => Key.Length == 16 ? TelegramKeyType.Aes128 : Key.Length == 8 ? TelegramKeyType.Prios : (TelegramKeyType)(-1);
+
         public bool Equals(TelegramKeyAbstract other)
         {
             if (other == null) return false;

@@ -14,6 +14,41 @@ namespace Dradatia.MBusParser.Engine
     {
         public HashSet<TelegramKey> Keys { get; } = new HashSet<TelegramKey>();
 
+        /// <summary>
+        /// Raised when a key is added
+        /// </summary>
+        [field: NonSerialized]
+        public event EventHandler<KeyEventArgs> KeyAdded;
+
+        public class KeyEventArgs : EventArgs
+        {
+            public TelegramKey Key { get; }
+
+            public KeyEventArgs(TelegramKey key)
+            {
+                Key = key;
+            }
+        }
+
+        public TelegramKeyTable()
+        {
+        }
+
+        public TelegramKeyTable(IEnumerable<TelegramKey> keys)
+        {
+            foreach (var key in keys)
+                AddKey(key);
+        }
+
+        /// <summary>
+        /// Adds the keys of another table that this one does not hold
+        /// </summary>
+        public void MergeFrom(TelegramKeyTable other)
+        {
+            foreach (var key in other.Keys.Where(k => !Keys.Contains(k)))
+                AddKey(key);
+        }
+
         public int GetUsageCount(TelegramKey key) =>
 	        _ManufacturerKeys.Sum(s => s.Value.FirstOrDefault(k => k.Key.Equals(key)).Value);
 
@@ -45,6 +80,7 @@ namespace Dradatia.MBusParser.Engine
                 Keys.Remove(key);
 
             Keys.Add(key);
+            KeyAdded?.Invoke(this, new KeyEventArgs(key));
         }
 
         public void RemoveKey(TelegramKey key)

@@ -32,9 +32,9 @@ namespace Dradatia.MBusParser.Engine
             }
         }
 
-        public LazyNode(Node parent, string strNodeId, string description, int intStartPos, int intLength, string strDataDescription, System.Func<List<byte>, string> interpretationFunc, int intChildId) : base(parent, strNodeId, description, intStartPos, intLength, strDataDescription, intChildId)
+        public LazyNode(Node parentNode, string id, string name, int posStart, int posLen, string dissectDescription, System.Func<List<byte>, string> lazyBytes, int lazyOffset) : base(parentNode, id, name, posStart, posLen, dissectDescription, lazyOffset)
         {
-            InterpretationFunc = interpretationFunc;
+            InterpretationFunc = lazyBytes;
         }
     }
 }

@@ -33,17 +33,17 @@ namespace Dradatia.MBusParser.Engine
             where TEnum : struct
         {
             return new LazyNode(
-                parentNode: parentNode,
-                nodeId: parentNode.NodeId + "." + mask.Id,
-                field: mask.Name,
-                position: 0,
-                size: 1,
-                specification: mask.Name,
-                interpretationFunction: (List<Byte> bytes) =>
+                parentNode,
+                parentNode.NodeId + "." + mask.Id,
+                mask.Name,
+                0,
+                1,
+                mask.Name,
+                (List<Byte> bytes) =>
                 {
                     return mask.ToStringExtended(bytes) ?? "";
                 },
-                ordinalNumber: int.MaxValue - mask.Offset); 
+                int.MaxValue - mask.Offset); 
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Dradatia.Interfaces.Mbus;
 
 namespace Dradatia.MBusParser.Engine
 {

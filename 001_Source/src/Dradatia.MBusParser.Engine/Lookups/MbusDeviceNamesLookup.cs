@@ -1,4 +1,3 @@
-using Dradatia.Interfaces.Mbus.Info;
 
 namespace Dradatia.MBusParser.Engine
 {

@@ -1381,8 +1381,8 @@ namespace Dradatia.MBusParser.Engine
 
                 case ExtendedLinkLayerEncryption.AES128CounterMode:
                     var bytCounter0 = new List<byte>(16);
-                    bytCounter0.AddRange(myParentNode.Telegram["WMbus.Link.M-Field"].RawDataRelevant);
-                    bytCounter0.AddRange(myParentNode.Telegram["WMbus.Link.A-Field"].RawDataRelevant);
+                    bytCounter0.AddRange(myParentNode.Telegram["DLL.M-Field"].RawDataRelevant);
+                    bytCounter0.AddRange(myParentNode.Telegram["DLL.A-Field"].RawDataRelevant);
                     bytCounter0.Add((byte)(myParentNode.Telegram["ExtendedLinkLayer.CCfield"].RawDataRelevant[0] & ~(0b_0001_0010))); // Clear H and R Bits 
                     bytCounter0.AddRange(myParentNode.Telegram["ExtendedLinkLayer.SN-field"].RawDataRelevant);
                     bytCounter0.AddRange(new byte[] { 0x00, 0x00, 0x00 });

@@ -194,8 +194,8 @@ namespace Dradatia.MBusParser.Engine
 	        if (myTelegramNode != null)
 		        {
 			        var identificationLink = myTelegramNode["WMbus.Link.Identification"];
-			        var identificationWMbus = myTelegramNode["WMbus.Application.Identification"];
-			        var manufacturerID = myTelegramNode["WMbus.Link.M-Field"];
+			        var identificationWMbus = myTelegramNode["TPL.Identification"];
+			        var manufacturerID = myTelegramNode["DLL.M-Field"];
 					var versionOMS = myTelegramNode["WMbus.Link.Version"];
 
 			        if (identificationLink != null)

@@ -50,7 +50,7 @@ namespace Dradatia.MBusParser.Engine
         public bool Validate(Node myTelegram)
         {
             var idNode = myTelegram["WMbus.Link.Identification"];
-            var appIdNode = myTelegram["WMbus.Application.Identification"];
+            var appIdNode = myTelegram["TPL.Identification"];
 
             if (myTelegram.Length > 2
                 && (!_myIDFilterEnabled

@@ -293,7 +293,7 @@ namespace Dradatia.MBusParser.Engine
         /// </summary>
         internal DecryptorFunc DissectNoHeader(Node myParentNode)
         {
-            return delegate (out Node n) { myParentNode.Telegram.MbusData.Encrypted = false; n = new Node(myParentNode, "ApplicationLayer", "Application Layer", myParentNode.NextFreeChildStartPos, myParentNode.RemainingFreeLength); return true; };
+            return delegate (out Node n) { myParentNode.Telegram.MbusData.Encrypted = false; n = new Node(myParentNode, "ApplicationLayer", "Application Layer", myParentNode.NextFreeChildStartPos, myParentNode.RemainingFreeLength); myParentNode.AddChild(n); return true; };
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace Dradatia.MBusParser.Engine
         private void OnDataParsed(object sender, ParsedDataEventArgs parsedDataEventArgs)
         {
             System.EventHandler<ParsedDataEventArgs> myEvent = this.DataParsed;
-            if (myEvent != null)
+            if (myEvent != null && (_Filter == null || _Filter.Validate(parsedDataEventArgs.ParsedData)))
             {
                 this.SynchronizationContext.Send(new System.Threading.SendOrPostCallback((object o) => myEvent.Invoke(sender, parsedDataEventArgs)), null);
             }

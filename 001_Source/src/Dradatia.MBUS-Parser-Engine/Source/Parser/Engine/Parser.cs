@@ -44,7 +44,8 @@ namespace Dradatia.MBusParser.Engine
 
         private void OnDataParsed(object sender, ParsedDataEventArgs e)
         {
-            DataParsed?.DynamicInvoke(sender, e);
+            if (_Filter == null || _Filter.Validate(e.ParsedData))
+                DataParsed?.DynamicInvoke(sender, e);
         }
 
 

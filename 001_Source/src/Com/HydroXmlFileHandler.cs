@@ -6,7 +6,6 @@ namespace Dradatia.MBusParser.Engine
     using Dradatia.Interfaces.Mbus.Com;
     using Dradatia.Logging;
     using Dradatia.MBusParser.Engine.Extensions.String;
-    using Node = Dradatia.MBusParser.Engine.Node;
 
     public class HydroXmlFileHandler: ITelegramProvider
     {
@@ -77,7 +76,7 @@ namespace Dradatia.MBusParser.Engine
         private void OnDataParsed(object sender, ParsedDataEventArgs parsedDataEventArgs)
         {
             System.EventHandler<ParsedDataEventArgs> myEvent = this.DataParsed;
-            if (myEvent != null)
+            if (myEvent != null && (_Filter == null || _Filter.Validate(parsedDataEventArgs.ParsedData)))
             {
                 this.SynchronizationContext.Send(new System.Threading.SendOrPostCallback((object o) => myEvent.Invoke(sender, parsedDataEventArgs)), null);
             }

@@ -6,12 +6,16 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Dradatia.Interfaces.Mbus.Com;
+using Dradatia.Logging;
+using Dradatia.MBusParser.Engine;
+using Dradatia.MBusParser.Engine.Receiver;
 using Xunit;
 
 namespace Dradatia.Tests
 {
     public class CommTests
     {
+        private const string PlainEls = "2E4493157856341233037A2A0000002F2F0C1427048502046D32371F1502FD1700002F2F2F2F2F2F2F2F2F2F2F2F2F";
         private const string MbusFrame = "681F1F680802727856341224400107550000000313153100DA023B13018B60043718021816";
 
         /// <summary>
@@ -85,6 +89,48 @@ namespace Dradatia.Tests
                 standIn.Dispose();
                 Assert.True(WaitFor(() => !channel.IsOpen));
             }
+        }
+
+        [Theory]
+        [InlineData(ReceiverType.AmberReceiver, "amber.py", PlainEls, 28504.27)]
+        [InlineData(ReceiverType.RacReceiver, "rac.py", PlainEls, 28504.27)]
+        [InlineData(ReceiverType.RacReceiverUsb, "rac.py", PlainEls, 28504.27)]
+        [InlineData(ReceiverType.HydrometerReceiver, "btr.py", PlainEls, 28504.27)]
+        [InlineData(ReceiverType.EngelmannReceiver, "engelmann.py", PlainEls, 28504.27)]
+        [InlineData(ReceiverType.MbusSerialReceiver, "mbus.py", MbusFrame, 12.565)]
+        [InlineData(ReceiverType.MBusNetworkReceiver, "mbus.py", MbusFrame, 12.565)]
+        public void ReceiverParsesItsStandInsTelegramAnswersTheTestLogsAndStopsOnDisable(ReceiverType myType, string myScript, string myTelegram, double myValue)
+        {
+            var parsed = new List<NodeTelegram>();
+            var log = Path.GetTempFileName();
+            using (var standIn = new StandIn(myScript, myType == ReceiverType.MBusNetworkReceiver, myTelegram, "--every", "0.5"))
+            using (var receiver = ReceiverFactory.CreateReceiver(new CommChannelReceiverParameters(myType, standIn.Channel, new DummyLog(), true), new Parser()))
+            {
+                receiver.DataParsed += (s, e) => { lock (parsed) parsed.Add((NodeTelegram)e.ParsedData); };
+                Assert.Equal(ReceiverState.Disconnected, receiver.ReceiverState);
+
+                receiver.EnableReceiver();
+                Assert.True(WaitFor(() => parsed.Count > 0, 10000));
+                lock (parsed) Assert.Equal(("12345678", $"{(decimal)myValue}"), (parsed[0].MbusData.MeterAddress, parsed[0].MbusData.GetPrimaryRecord().Data.ValueAsString));
+                Assert.True(receiver.TestReceiver(2000));
+                receiver.SaveCommLog(log);
+                Assert.Matches(" TX: .*\\n.* RX: ", File.ReadAllText(log));
+
+                receiver.DisableReceiver();
+                Assert.True(WaitFor(() => receiver.ReceiverState == ReceiverState.Disconnected));
+            }
+        }
+
+        [Fact]
+        public void ReceiversOnAPortThatDoesNotExistKeepTryingToConnect()
+        {
+            var receivers = Enum.GetValues(typeof(ReceiverType)).Cast<ReceiverType>().Select(t => ReceiverFactory.CreateReceiver(
+                new CommChannelReceiverParameters(t, t == ReceiverType.MBusNetworkReceiver ? "127.0.0.1:1" : Path.Combine(Path.GetTempPath(), "COM99"), new DummyLog(), false), new Parser())).ToList();
+            receivers.ForEach(r => r.EnableReceiver());
+            Thread.Sleep(1500);
+
+            Assert.All(receivers, r => Assert.Equal(ReceiverState.Connecting, r.ReceiverState));
+            receivers.ForEach(r => r.Dispose());
         }
     }
 }

@@ -1,0 +1,81 @@
+using System;
+using System.ComponentModel;
+
+namespace Dradatia.Applications.AMBILLeasyReader {
+    /// <summary>
+    ///   A binding list that shows those items of <see cref="OriginalList"/> that pass <see cref="Filter"/>.
+    ///   Adding, inserting, removing and clearing reach <see cref="OriginalList"/>; each of its changes and each
+    ///   change of the filter resets the list.
+    /// </summary>
+    public class FilteredBindingList<T> : BindingList<T> {
+        private string filter = string.Empty;
+        private SingleFilterInfo filterInfo = new SingleFilterInfo() { OperatorValue = FilterOperator.None };
+
+        public FilteredBindingList() {
+            this.OriginalList.ListChanged += (s, e) => {
+                if (e.ListChangedType != ListChangedType.ItemChanged) this.ApplyFilter();
+            };
+        }
+
+        /// <summary>
+        ///   Every item, filtered or not.
+        /// </summary>
+        public BindingList<T> OriginalList { get; } = new BindingList<T>();
+
+        /// <summary>
+        ///   "Property op 'value'", op one of <see cref="FilterOperator"/> ('*': the property's text contains the value;
+        ///   '=', '&lt;', '&gt;': compared as text, ignoring case), or "" for no filter.
+        /// </summary>
+        public string Filter {
+            get { return this.filter; }
+            set {
+                this.filter = value ?? string.Empty;
+                var info = new SingleFilterInfo() { OperatorValue = FilterOperator.None };
+                int at = this.filter.IndexOfAny(new[] { '=', '<', '>', '*' });
+                if (at > 0) {
+                    info.PropName = this.filter.Substring(0, at).Trim();
+                    info.PropDesc = TypeDescriptor.GetProperties(typeof(T))[info.PropName];
+                    info.OperatorValue = (FilterOperator)this.filter[at];
+                    info.CompareValue = this.filter.Substring(at + 1).Trim().Trim('\'');
+                }
+                this.filterInfo = info;
+                this.ApplyFilter();
+            }
+        }
+
+        private bool Passes(T item) {
+            if (this.filterInfo.OperatorValue == FilterOperator.None) return true;
+            string value = Convert.ToString(this.filterInfo.PropDesc.GetValue(item)) ?? string.Empty;
+            string compareValue = (string)this.filterInfo.CompareValue;
+            int order = string.Compare(value, compareValue, StringComparison.OrdinalIgnoreCase);
+            switch (this.filterInfo.OperatorValue) {
+                case FilterOperator.Contains: return value.IndexOf(compareValue, StringComparison.OrdinalIgnoreCase) >= 0;
+                case FilterOperator.LessThan: return order < 0;
+                case FilterOperator.GreaterThan: return order > 0;
+                default: return order == 0;
+            }
+        }
+
+        private void ApplyFilter() {
+            this.RaiseListChangedEvents = false;
+            base.ClearItems();
+            foreach (T item in this.OriginalList) {
+                if (this.Passes(item)) base.InsertItem(this.Count, item);
+            }
+            this.RaiseListChangedEvents = true;
+            this.ResetBindings();
+        }
+
+        protected override void InsertItem(int index, T item) {
+            this.OriginalList.Insert(index < this.Count ? this.OriginalList.IndexOf(this[index]) : this.OriginalList.Count, item);
+        }
+
+        protected override void RemoveItem(int index) {
+            this.OriginalList.Remove(this[index]);
+        }
+
+        protected override void ClearItems() {
+            this.OriginalList.Clear();
+        }
+    }
+}

@@ -11,7 +11,7 @@ using Dradatia.MBusParser.Engine;
 using Dradatia.MBusParser.Engine.Extensions.Enum;
 using Dradatia.MBusParser.Engine.Receiver;
 
-using Language = Translation.ResourceHelper;
+using Language = Dradatia.Applications.AMBILLeasyReader.Language;
 
 namespace Dradatia.Applications.AMBILLeasyReader
 {

@@ -366,13 +366,13 @@ namespace Dradatia.Applications.AMBILLeasyReader
                 {
                     if (comPort.FriendlyName.Contains("AMB8665") || comPort.FriendlyName.Contains("AMB8465") || comPort.FriendlyName.Contains("WE USB Plug"))
                     {
-                        var ri = new ReceiverInformation(comPort.Name, ReceiverType.FtdiLC);
+                        var ri = new ReceiverInformation(comPort.Name, ReceiverType.AmberReceiver);
                         myLog.Info(ri.ToString());
                         yield return ri;
                     }
                     else if (comPort.FriendlyName.Contains("FT232R"))
                     {
-                        receiverCandidates = new ReceiverInformation[] { new ReceiverInformation(comPort.Name, ReceiverType.Ftdi) };
+                        receiverCandidates = new ReceiverInformation[] { new ReceiverInformation(comPort.Name, ReceiverType.RacReceiverUsb) };
                     }
                 }
                 else if (comPort.ComType == ComType.Bluetooth && comPort.UnderlyingDeviceId != null)
@@ -380,13 +380,13 @@ namespace Dradatia.Applications.AMBILLeasyReader
                     if ((comPort.UnderlyingDeviceId.StartsWith(@"008025") || comPort.UnderlyingDeviceId.StartsWith(@"0012F3"))
                         && comPort.FriendlyName.Contains("Bluetooth Rec 868"))
                     {
-                        var ri = new ReceiverInformation(comPort.Name, ReceiverType.Bluetooth868);
+                        var ri = new ReceiverInformation(comPort.Name, ReceiverType.HydrometerReceiver);
                         myLog.Info(ri.ToString());
                         yield return ri;
                     }
                     else if (comPort.UnderlyingDeviceId.StartsWith(@"0012F3"))
                     {
-                        var ri = new ReceiverInformation(comPort.Name, ReceiverType.Bluetooth);
+                        var ri = new ReceiverInformation(comPort.Name, ReceiverType.RacReceiver);
                         myLog.Info(ri.ToString());
                         yield return ri;
                     }
@@ -449,8 +449,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
             foreach (var rec in receivers)
             {
                 if (proposalRec == null) proposalRec = rec;
-                else if (rec.ReceiverType == ReceiverType.FtdiLC && proposalRec.ReceiverType != ReceiverType.FtdiLC) proposalRec = rec; // Priority LC device
-                else if (rec.ReceiverType == ReceiverType.Ftdi && proposalRec.ReceiverType != ReceiverType.FtdiLC && proposalRec.ReceiverType != ReceiverType.Ftdi) proposalRec = rec; // Priority serial ftdi device
+                else if (rec.ReceiverType == ReceiverType.AmberReceiver && proposalRec.ReceiverType != ReceiverType.AmberReceiver) proposalRec = rec; // Priority LC device
+                else if (rec.ReceiverType == ReceiverType.RacReceiverUsb && proposalRec.ReceiverType != ReceiverType.AmberReceiver && proposalRec.ReceiverType != ReceiverType.RacReceiverUsb) proposalRec = rec; // Priority serial ftdi device
             }
             return proposalRec;
         }

@@ -5,7 +5,6 @@ namespace Dradatia.Applications.AMBILLeasyReader
     using System.IO;
     using System.Resources;
     using System.Windows.Forms;
-    using Dradatia.IO;
 
     internal class AppControl
     {

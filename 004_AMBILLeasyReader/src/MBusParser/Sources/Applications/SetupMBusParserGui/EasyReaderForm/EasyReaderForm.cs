@@ -1,7 +1,6 @@
 using Dradatia.Interfaces.Mbus.Com;
 using Dradatia.Logging;
 using Dradatia.MBusParser.Engine.Receiver;
-using Dradatia.MBusParser.Engine.Telegram;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -338,16 +337,16 @@ namespace Dradatia.Applications.AMBILLeasyReader
 		{
 			switch (e.NewState)
 			{
-				case ReceiverState.Listening:
-				case ReceiverState.Receiving:
-					if (e.OldState != ReceiverState.Listening && e.OldState != ReceiverState.Receiving) Task.Run(() => new System.Media.SoundPlayer(Properties.Resources.RadioTurnOn).PlaySync());
+				case ReceiverState.ConnectedWaiting:
+				case ReceiverState.ConnectedRequesting:
+					if (e.OldState != ReceiverState.ConnectedWaiting && e.OldState != ReceiverState.ConnectedRequesting) Task.Run(() => new System.Media.SoundPlayer(Properties.Resources.RadioTurnOn).PlaySync());
 					lblReceiverStatus.BackColor = Color.DeepSkyBlue;
 					break;
-				case ReceiverState.Ready:
-				case ReceiverState.Starting:
+				case ReceiverState.Connecting:
+				case ReceiverState.Disconnecting:
 					lblReceiverStatus.BackColor = Color.LightYellow;
 					break;
-				case ReceiverState.Stopped:
+				case ReceiverState.Disconnected:
 					Task.Run(() => new System.Media.SoundPlayer(Properties.Resources.RadioTurnOff).PlaySync());
 					lblReceiverStatus.BackColor = SystemColors.Control;
 					break;
@@ -476,13 +475,13 @@ namespace Dradatia.Applications.AMBILLeasyReader
 		private void btnSettings_Click(object sender, EventArgs e)
 		{
 			AppModel?.Log?.Debug("USER: clicked btnSettings");
-			AppControl.ShowSettingsView(hasBackButton: false);
+			AppControl.ShowSettingsView(withTaskIconVisible: false);
 		}
 
 		private void btnActivate_Click(object sender, EventArgs e)
 		{
 			AppModel?.Log?.Debug("USER: clicked btnActivate");
-			AppControl.ShowActivationView(hasBackButton: false);
+			AppControl.ShowActivationView(showInTaskbar: false);
 		}
 
 		private void tmeDataStatusColorTimer_Tick(object sender, EventArgs e)
@@ -500,7 +499,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
 			}
 			Task task = new Task(() =>
 				{ 
-					while (AppModel.ReceiverState != ReceiverState.Stopped) Thread.Sleep(100);
+					while (AppModel.ReceiverState != ReceiverState.Disconnected) Thread.Sleep(100);
 				});
 			task.RunSynchronously();
 			Application.DoEvents();

@@ -68,10 +68,10 @@ namespace Dradatia.Tests
         [InlineData(enuCommDeviceType.SerialOverTcpIp)]
         public void ChannelRaisesOneDataReceivedPerAnswerLogsBothAndClosesWhenTheDeviceGoes(enuCommDeviceType myDevice)
         {
-            var standIn = new StandIn("mbus.py", myDevice == enuCommDeviceType.SerialOverTcpIp, MbusFrame);
             var log = Path.GetTempFileName();
             var received = new List<string>();
             var read = 0;
+            using (var standIn = new StandIn("mbus.py", myDevice == enuCommDeviceType.SerialOverTcpIp, MbusFrame))
             using (var channel = CommChannelFactory.GetCommChannelInstance(new CommChannelParameters(standIn.Channel, myDevice, true)))
             {
                 channel.Parity = enuParity.even;
@@ -112,7 +112,7 @@ namespace Dradatia.Tests
                 receiver.EnableReceiver();
                 Assert.True(WaitFor(() => parsed.Count > 0, 10000));
                 lock (parsed) Assert.Equal(("12345678", $"{(decimal)myValue}"), (parsed[0].MbusData.MeterAddress, parsed[0].MbusData.GetPrimaryRecord().Data.ValueAsString));
-                Assert.True(receiver.TestReceiver(2000));
+                Assert.True(receiver.TestReceiver(10000)); // the polled drivers sample a state that lasts a few ms: give them time
                 receiver.SaveCommLog(log);
                 Assert.Matches(" TX: .*\\n.* RX: ", File.ReadAllText(log));
 

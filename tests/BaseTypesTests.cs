@@ -36,6 +36,23 @@ namespace Dradatia.Tests
         }
 
         [Fact]
+        public void ABindingFollowsTheModelProperty()
+        {
+            var data = new ActivationData<object, object> { ApplicationId = "0" };
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var label = new System.Windows.Forms.Label();
+                form.Controls.Add(label);
+                label.DataBindings.Add("Text", data, "ApplicationId");
+                form.Show();
+
+                data.ApplicationId = "2";
+
+                Assert.Equal("2", label.Text);
+            }
+        }
+
+        [Fact]
         public void FileLogWritesFormattedLinesAndTheExceptionMessage()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "log", "app.log");

@@ -275,6 +275,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
             Log = mySettings.Log;
             AesKeys = mySettings.AesKeys;
             PriosKeys = mySettings.PriosKeys;
+            AesKeyTable = mySettings.AesKeyTable;
+            PriosKeyTable = mySettings.PriosKeyTable;
         }
 
         public string ReceiverPort

@@ -9,6 +9,7 @@ using Dradatia.Activation.Client;
 using Dradatia.Logging;
 using Dradatia.MBusParser.Engine;
 using Dradatia.MBusParser.Engine.Extensions.Enum;
+using Dradatia.MBusParser.Engine.Extensions.String;
 using Dradatia.MBusParser.Engine.Receiver;
 
 using Language = Dradatia.Applications.AMBILLeasyReader.Language;

@@ -85,7 +85,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
 						break;
 					case "Description":
 						column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-						column.Width = 0;
+						column.Width = column.MinimumWidth; // 0: Windows clamps it to the minimum, Mono throws
 						break;
 					default:
 						column.ReadOnly = true;

@@ -352,8 +352,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
                 this.CountsArray = new BindingList<DataField>();
                 this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Nicht abgelesene Zähler, welche dem Filterkriterium entsprechen", Value = 0 });
                 this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Nicht abgelesene Zähler", Value = 0 });
-                this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Nicht entschlüsselte Zähler", Value = 0 });
                 this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Nicht entschlüsselte Zähler, welche dem Filterkriterium entsprechen", Value = 0 });
+                this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Nicht entschlüsselte Zähler", Value = 0 });
                 this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Abgelesene Zähler", Value = 0 });
                 this.CountsArray.Add(new DataField() { Name = "", Tooltip = "Bereits abgelesene Zähler, welche dem Filterkriterium entsprechen", Value = 0 });
             }
@@ -652,7 +652,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
                                 string line = m_streamWriter.ReadLine();
                                 line = line.Replace('\t', ';');
                                 string[] fields = line.Split(';');
-                                if (fields.Length >= 1)
+                                if (fields[0].Trim().Length >= 1)
                                 {   // Not empty
                                     ListViewItemMbus imported = new ListViewItemMbus(fields);
                                     if (imported.Devicetype == Dradatia.MBusParser.Engine.Devicetype.Unknown)

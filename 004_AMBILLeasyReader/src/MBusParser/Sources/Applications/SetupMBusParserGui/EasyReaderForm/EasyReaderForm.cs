@@ -74,30 +74,36 @@ namespace Dradatia.Applications.AMBILLeasyReader
 			dgvMeters.DataSource = model.MbusList;
 			model.MbusList.ListChanged += MbusList_ListChanged;
 
-			foreach (DataGridViewColumn column in dgvMeters.Columns)
-			{
-				switch (column.DataPropertyName)
-				{
-					case "MeterId":
-					case "MeterValue":
-						column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-						column.ReadOnly = true;
-						break;
-					case "Description":
-						column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-						column.Width = column.MinimumWidth; // 0: Windows clamps it to the minimum, Mono throws
-						break;
-					default:
-						column.ReadOnly = true;
-						break;
-				}
-			}
+			InitializeColumns();
+			dgvMeters.DataBindingComplete += (s, e) => InitializeColumns(); // Mono generates the columns anew when the grid is shown
 
-			foreach (DataGridViewColumn column in dgvMeters.Columns)
+			void InitializeColumns()
 			{
-				var columnHeaderName = column.DataPropertyName;
-				var languagePropertyInfo = typeof(Language).GetProperty(columnHeaderName);
-				if (languagePropertyInfo != null) column.HeaderText = (string)languagePropertyInfo.GetValue(null, null);
+				foreach (DataGridViewColumn column in dgvMeters.Columns)
+				{
+					switch (column.DataPropertyName)
+					{
+						case "MeterId":
+						case "MeterValue":
+							column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+							column.ReadOnly = true;
+							break;
+						case "Description":
+							column.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+							column.Width = column.MinimumWidth; // 0: Windows clamps it to the minimum, Mono throws
+							break;
+						default:
+							column.ReadOnly = true;
+							break;
+					}
+				}
+
+				foreach (DataGridViewColumn column in dgvMeters.Columns)
+				{
+					var columnHeaderName = column.DataPropertyName;
+					var languagePropertyInfo = typeof(Language).GetProperty(columnHeaderName);
+					if (languagePropertyInfo != null) column.HeaderText = (string)languagePropertyInfo.GetValue(null, null);
+				}
 			}
 
 
@@ -185,6 +191,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
 		private void MbusList_ListChanged(object sender, ListChangedEventArgs e)
 		{
+			if (e.ListChangedType == ListChangedType.Reset) // Mono adds the bound rows without raising RowsAdded
+				for (int i = 0; i < dgvMeters.Rows.Count; i++) UpdateDataGridViewStatusCells(i);
 			if (e.ListChangedType != ListChangedType.ItemChanged && e.ListChangedType != ListChangedType.ItemMoved) return;
 			if(e.ListChangedType == ListChangedType.ItemMoved)
 			{
@@ -212,6 +220,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
 					// Does not work if style is not set explicitly as well (just the cell)
 					row.DefaultCellStyle.BackColor = Color.SkyBlue;
 				}
+				foreach (DataGridViewCell cell in row.Cells) // Mono sizes AllCells columns to their headers only
+					cell.OwningColumn.Width = Math.Max(cell.OwningColumn.Width, Math.Max(cell.PreferredSize.Width, cell.OwningColumn.HeaderCell.PreferredSize.Width));
 			}
 			catch (Exception eofrng)
 			{

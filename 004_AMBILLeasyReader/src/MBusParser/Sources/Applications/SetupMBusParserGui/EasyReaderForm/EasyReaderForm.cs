@@ -220,8 +220,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
 					// Does not work if style is not set explicitly as well (just the cell)
 					row.DefaultCellStyle.BackColor = Color.SkyBlue;
 				}
-				foreach (DataGridViewCell cell in row.Cells) // Mono sizes AllCells columns to their headers only
-					cell.OwningColumn.Width = Math.Max(cell.OwningColumn.Width, Math.Max(cell.PreferredSize.Width, cell.OwningColumn.HeaderCell.PreferredSize.Width));
+				foreach (DataGridViewColumn column in dgvMeters.Columns) // Mono sizes AllCells columns to their headers only
+					column.Width = Math.Max(column.Width, Math.Max(row.Cells[column.Index].PreferredSize.Width, column.HeaderCell.PreferredSize.Width));
 			}
 			catch (Exception eofrng)
 			{

@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -18,9 +18,14 @@ using Model = Dradatia.Activation.Client.ActivationClientModel<Dradatia.Activati
 
 namespace Dradatia.Tests
 {
+    // libgdiplus/pango measure text on one thread at a time only: the shown main window runs alone
+    [CollectionDefinition(nameof(ReaderTests), DisableParallelization = true)]
+    public class ReaderCollection { }
+
     /// <summary>
     /// The easy reader as AppControl.InitializeControl joins it (main window, model), shown, unlicensed as shipped.
     /// </summary>
+    [Collection(nameof(ReaderTests))]
     public class ReaderTests : IDisposable
     {
         private const string PlainEls = "2E4493157856341233037A2A0000002F2F0C1427048502046D32371F1502FD1700002F2F2F2F2F2F2F2F2F2F2F2F2F";
@@ -47,10 +52,24 @@ namespace Dradatia.Tests
             _View.Dispose();
         }
 
-        private static bool Pump(Func<bool> myCondition)
+        // what the receiver posts runs on this thread when Pump runs it, as on the UI thread (Mono's WinForms context
+        // posts to the thread that first used WinForms in the test run)
+        private sealed class PostedContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<Action> Posted = new BlockingCollection<Action>();
+            public override void Post(SendOrPostCallback myCallback, object myState) => Posted.Add(() => myCallback(myState));
+        }
+
+        private readonly PostedContext _Context = new PostedContext();
+
+        private bool Pump(Func<bool> myCondition)
         {
             var watch = Stopwatch.StartNew();
-            while (!myCondition() && watch.ElapsedMilliseconds < 10000) { Application.DoEvents(); Thread.Sleep(10); }
+            while (!myCondition() && watch.ElapsedMilliseconds < 10000)
+            {
+                if (_Context.Posted.TryTake(out Action posted, 10)) posted();
+                Application.DoEvents();
+            }
             return myCondition();
         }
 
@@ -64,14 +83,14 @@ namespace Dradatia.Tests
             foreach (var telegram in myTelegrams) handler.ParseTelegram(telegram);
         }
 
-        // the Amber receiver on myChannel started as the start button starts it; its events come back on this thread as on the UI thread
+        // the Amber receiver on myChannel started as the start button starts it
         private void StartAmberOn(string myChannel)
         {
             _Model.AppSettings.DetectMode = AppSettingsDetectMode.Manual;
             _Model.AppSettings.ReceiverDevice = (int)ReceiverType.AmberReceiver;
             _Model.AppSettings.ReceiverPort = myChannel;
             var context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(_Context);
             _Model.EnableReceiver();
             SynchronizationContext.SetSynchronizationContext(context);
         }

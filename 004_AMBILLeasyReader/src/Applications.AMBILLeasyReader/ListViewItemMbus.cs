@@ -11,10 +11,14 @@ namespace Dradatia.Applications.AMBILLeasyReader
     /// </summary>
     internal class ListViewItemMbus : NotifyPropertyChangedBase
     {
+        [TypeConverter(typeof(DescriptionEnumConverter))]
         public enum enuStatus
         {
+            [LocalisableDescription("Unread", LocalisationResourceType = typeof(Language))]
             Unread,
+            [LocalisableDescription("Read", LocalisationResourceType = typeof(Language))]
             Read,
+            [LocalisableDescription("EnterKey", LocalisationResourceType = typeof(Language))]
             EnterKey
         }
 

@@ -22,9 +22,11 @@ namespace Dradatia.Applications.AMBILLeasyReader {
                 this._SettingsModel = value;
                 this.SettingsModel.Log.Debug("AppSettingsUserControl opened");
                 this.bsrAppSettingsBindingSource.DataSource = this._SettingsModel.Settings;
+                this._SettingsModel.Settings.PropertyChanged += (s, e) => { this.cboPort.DataBindings["SelectedValue"].ReadValue(); this.cboDevice.DataBindings["SelectedValue"].ReadValue(); }; // Mono's bindings miss PropertyChanged
                 this.receiverInformationBindingSource.DataSource = this._SettingsModel.Receivers;
                 this.pnlRadioButtons.DataBindings.Clear();
                 this.pnlRadioButtons.DataBindings.Add("Selected", this.SettingsModel, "SettingsType", false, DataSourceUpdateMode.OnPropertyChanged);
+                this._SettingsModel.ScanForReceiversAsync();
             }
         }
 
@@ -68,9 +70,11 @@ namespace Dradatia.Applications.AMBILLeasyReader {
         }
 
         private void pnlRadioButtons_SelectedChanged(object sender, EventArgs e) {
+            this.UpdateSettingsFromCboReceivers();
         }
 
         private void cboReceivers_SelectedIndexChanged(object sender, EventArgs e) {
+            this.UpdateSettingsFromCboReceivers();
         }
     }
 }

@@ -155,6 +155,25 @@ namespace Dradatia.Tests
         }
 
         [Fact]
+        public void AReceiverFoundBeforeTheChosenOneInTheListLeavesTheChoice()
+        {
+            using (new Attached("COM2,AMB8465-M WE USB Plug,232R;COM3,AMB8465-M WE USB Plug,232R", "COM2", "COM3"))
+            {
+                var (control, appModel, view) = Start();
+                appModel.AppSettings.DetectMode = AppSettingsDetectMode.DeviceSelect;
+                appModel.AppSettings.ReceiverInformation = new ReceiverInformation("COM3", ReceiverType.AmberReceiver);
+                var form = OpenSettings(control, appModel);
+                var receivers = Find<ComboBox>(form, "cboReceivers");
+                Assert.True(WaitFor(() => receivers.Items.Count == 2));
+
+                Assert.Equal(new ReceiverInformation("COM3", ReceiverType.AmberReceiver), receivers.SelectedValue);
+                Find<Button>(form, "btnSaveSettings").PerformClick();
+                Assert.Equal("Amber - COM3", Member<ToolStripItem>(view, "lblConfiguration").Text);
+                view.Dispose();
+            }
+        }
+
+        [Fact]
         public void WithNothingAttachedTheAutomaticReadoutAsksToRetryUntilCancelled()
         {
             var appModel = new AppModel(null);

@@ -23,7 +23,10 @@ namespace Dradatia.Applications.AMBILLeasyReader {
                 this.SettingsModel.Log.Debug("AppSettingsUserControl opened");
                 this.bsrAppSettingsBindingSource.DataSource = this._SettingsModel.Settings;
                 this._SettingsModel.Settings.PropertyChanged += (s, e) => { this.cboPort.DataBindings["SelectedValue"].ReadValue(); this.cboDevice.DataBindings["SelectedValue"].ReadValue(); }; // Mono's bindings miss PropertyChanged
+                ReceiverInformation chosen = null; // Mono's combo box leaves the chosen receiver when one is inserted before it: keep it
+                this._SettingsModel.Receivers.ListChanged += (s, e) => chosen = this._SettingsModel.Settings.ReceiverInformation;
                 this.receiverInformationBindingSource.DataSource = this._SettingsModel.Receivers;
+                this.receiverInformationBindingSource.ListChanged += (s, e) => { if (this._SettingsModel.Receivers.Contains(chosen)) { this._SettingsModel.Settings.ReceiverInformation = chosen; this.cboReceivers.DataBindings["SelectedValue"].ReadValue(); } };
                 this.pnlRadioButtons.DataBindings.Clear();
                 this.pnlRadioButtons.DataBindings.Add("Selected", this.SettingsModel, "SettingsType", false, DataSourceUpdateMode.OnPropertyChanged);
                 this._SettingsModel.ScanForReceiversAsync();

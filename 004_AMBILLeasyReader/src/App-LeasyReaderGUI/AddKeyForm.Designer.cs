@@ -61,7 +61,6 @@ namespace Dradatia.Applications.AMBILLeasyReader
             this.txtKey.AllowedChars = "0123456789abcdefABCDEF";
             this.txtKey.Font = new System.Drawing.Font("Courier New", 8.25F);
             this.txtKey.Location = new System.Drawing.Point(120, 85);
-            this.txtKey.MaxLength = 32;
             this.txtKey.Name = "txtKey";
             this.txtKey.Size = new System.Drawing.Size(252, 20);
             this.txtKey.TabIndex = 4;

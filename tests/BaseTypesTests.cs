@@ -6,6 +6,9 @@ using Dradatia.Applications.AMBILLeasyReader;
 using Dradatia.Logging;
 using Xunit;
 
+// WinForms, serial ports and stand-in processes on Mono: one test at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Dradatia.Tests
 {
     public class BaseTypesTests

@@ -20,13 +20,9 @@ namespace System.Runtime.CompilerServices
 
 namespace Dradatia.Tests
 {
-    [CollectionDefinition(nameof(SettingsTests), DisableParallelization = true)]
-    public class SettingsCollection { }
-
     /// <summary>
-    /// The settings dialog and the receiver detection; run alone, since the devices they attach are the process's.
+    /// The settings dialog and the receiver detection.
     /// </summary>
-    [Collection(nameof(SettingsTests))]
     public class SettingsTests
     {
         private const string PlainEls = "2E4493157856341233037A2A0000002F2F0C1427048502046D32371F1502FD1700002F2F2F2F2F2F2F2F2F2F2F2F2F";

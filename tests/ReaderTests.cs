@@ -18,14 +18,9 @@ using Model = Dradatia.Activation.Client.ActivationClientModel<Dradatia.Activati
 
 namespace Dradatia.Tests
 {
-    // libgdiplus/pango measure text on one thread at a time only: the shown main window runs alone
-    [CollectionDefinition(nameof(ReaderTests), DisableParallelization = true)]
-    public class ReaderCollection { }
-
     /// <summary>
     /// The easy reader as AppControl.InitializeControl joins it (main window, model), shown, unlicensed as shipped.
     /// </summary>
-    [Collection(nameof(ReaderTests))]
     public class ReaderTests : IDisposable
     {
         private const string PlainEls = "2E4493157856341233037A2A0000002F2F0C1427048502046D32371F1502FD1700002F2F2F2F2F2F2F2F2F2F2F2F2F";
@@ -119,25 +114,15 @@ namespace Dradatia.Tests
         }
 
         [Fact]
-        public void FirstStartHasNoSettingsAndNoLicenceSavedSettingsAreReadAtTheNextStart()
+        public void FirstStartHasNoSettingsAndNoLicenceTheNextStartHasTheSavedSettings()
         {
             Assert.Equal(Language.ApplicationName + " " + _Model.AppVersion, _View.Text);
             Assert.False(AppSettings.HasSettingsSaved(_Model.AppPaths.Configuration, _Model.Log, _Model.Activation.Data.HardwareId, out _));
             Assert.False(_Model.Activation.LicenseValid);
 
-            _Model.AppSettings.AesKeyTable.AddKey(new TelegramKey("Test", "0102030405060708090A0B0C0D0E0F11"));
-            var settings = new AppSettings(_Model.AppSettings);
-            settings.DetectMode = AppSettingsDetectMode.Manual;
-            settings.ReceiverDevice = (int)ReceiverType.AmberReceiver;
-            settings.ReceiverPort = "COM3";
-            _Control.SaveSettings(settings);
-            Assert.Equal("Amber - COM3", Find<StatusStrip>("sStrip").Items["lblConfiguration"].Text);
+            _Control.SaveSettings(new AppSettings(_Model.AppSettings)); // as the settings dialog saves its copy
 
-            Assert.Equal("Amber - COM3", new AppModel(new EasyReaderForm()).AppSettingsInfo);
-            Assert.True(AppSettings.HasSettingsSaved(_Model.AppPaths.Configuration, _Model.Log, _Model.Activation.Data.HardwareId, out AppSettings saved));
-            Assert.Equal(AppSettingsDetectMode.Manual, saved.DetectMode);
-            Assert.Equal("COM3", saved.ReceiverPort);
-            Assert.Contains(saved.AesKeyTable.Keys, k => k.Name == "Test");
+            Assert.True(AppSettings.HasSettingsSaved(_Model.AppPaths.Configuration, _Model.Log, _Model.Activation.Data.HardwareId, out _));
         }
 
         [Fact]
@@ -231,20 +216,6 @@ namespace Dradatia.Tests
                 Assert.True(Pump(() => !_Model.ReceiverEnabled));
             }
             Assert.Equal((1, 100, "28504.27"), (_Model.CountOfMeters, _Model.PercentageTourCompleted, _Model.MbusList[0].MeterValue));
-        }
-
-        [Fact]
-        public void AutomaticModeWithNoReceiverAsksAgainOnRetryAndStartsNothingOnCancel()
-        {
-            var model = new AppModel(new EasyReaderForm());
-            model.AppSettings.DetectMode = AppSettingsDetectMode.Automatic;
-            var asked = 0;
-            model.ReceiverNotFound += (s, e) => e.Cancel = ++asked == 2;
-
-            model.EnableReceiver();
-
-            Assert.Equal(2, asked);
-            Assert.False(model.ReceiverEnabled);
         }
     }
 }

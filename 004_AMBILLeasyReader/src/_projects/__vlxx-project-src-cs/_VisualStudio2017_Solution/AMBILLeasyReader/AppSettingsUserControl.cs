@@ -22,9 +22,14 @@ namespace Dradatia.Applications.AMBILLeasyReader {
                 this._SettingsModel = value;
                 this.SettingsModel.Log.Debug("AppSettingsUserControl opened");
                 this.bsrAppSettingsBindingSource.DataSource = this._SettingsModel.Settings;
+                this._SettingsModel.Settings.PropertyChanged += (s, e) => { this.cboPort.DataBindings["SelectedValue"].ReadValue(); this.cboDevice.DataBindings["SelectedValue"].ReadValue(); }; // Mono's bindings miss PropertyChanged
+                ReceiverInformation chosen = null; // Mono's combo box leaves the chosen receiver when one is inserted before it: keep it
+                this._SettingsModel.Receivers.ListChanged += (s, e) => chosen = this._SettingsModel.Settings.ReceiverInformation;
                 this.receiverInformationBindingSource.DataSource = this._SettingsModel.Receivers;
+                this.receiverInformationBindingSource.ListChanged += (s, e) => { if (this._SettingsModel.Receivers.Contains(chosen)) { this._SettingsModel.Settings.ReceiverInformation = chosen; this.cboReceivers.DataBindings["SelectedValue"].ReadValue(); } };
                 this.pnlRadioButtons.DataBindings.Clear();
                 this.pnlRadioButtons.DataBindings.Add("Selected", this.SettingsModel, "SettingsType", false, DataSourceUpdateMode.OnPropertyChanged);
+                this._SettingsModel.ScanForReceiversAsync();
             }
         }
 
@@ -68,9 +73,11 @@ namespace Dradatia.Applications.AMBILLeasyReader {
         }
 
         private void pnlRadioButtons_SelectedChanged(object sender, EventArgs e) {
+            this.UpdateSettingsFromCboReceivers();
         }
 
         private void cboReceivers_SelectedIndexChanged(object sender, EventArgs e) {
+            this.UpdateSettingsFromCboReceivers();
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Threading;
 using Dradatia.Interfaces.Mbus.Com;
 using Dradatia.Logging;
 using Dradatia.MBusParser.Engine;
+using Dradatia.MBusParser.Engine.Extensions.String;
 using Dradatia.MBusParser.Engine.Receiver;
 using Xunit;
 
@@ -50,7 +51,7 @@ namespace Dradatia.Tests
         internal sealed class Message : iMessage
         {
             private readonly byte[] _Bytes;
-            public Message(string myHex) { _Bytes = Enumerable.Range(0, myHex.Length / 2).Select(i => Convert.ToByte(myHex.Substring(2 * i, 2), 16)).ToArray(); }
+            public Message(string myHex) { _Bytes = myHex.ToByteArray(); }
             public bool isValid => true;
             public byte[] ToBytes() => _Bytes;
             public iMessage Copy() => this;

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -65,11 +64,7 @@ namespace Dradatia.Tests
         private static T Find<T>(Control myParent, string myName) where T : Control => (T)myParent.Controls.Find(myName, true).Single();
 
         private static bool WaitFor(Func<bool> myCondition, int myMilliseconds = 5000)
-        {
-            var watch = Stopwatch.StartNew();
-            while (!myCondition() && watch.ElapsedMilliseconds < myMilliseconds) { Application.DoEvents(); Thread.Sleep(10); }
-            return myCondition();
-        }
+            => CommTests.WaitFor(() => { Application.DoEvents(); return myCondition(); }, myMilliseconds);
 
         /// <summary>
         /// The easy reader as a first start builds it, its main window shown once the start's scan is done.

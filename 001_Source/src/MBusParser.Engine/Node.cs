@@ -69,7 +69,8 @@ namespace Dradatia.MBusParser.Engine
         public int RemainingFreeLength => Length - NextFreeChildStartPos;
 
         /// <param name="childId">ordinal of the node among its siblings</param>
-        public Node(Node parent, string nodeId, string description, int startPos, int length, string dataDescription = "", string interpreted = "", int childId = 0)
+        /// <param name="remark">remark shown with the node, as callers otherwise set <see cref="Remark"/></param>
+        public Node(Node parent, string nodeId, string description, int startPos, int length, string dataDescription = "", string interpreted = "", int childId = 0, NodeRemark remark = null)
         {
             Parent = parent;
             NodeId = nodeId;
@@ -79,6 +80,7 @@ namespace Dradatia.MBusParser.Engine
             LengthOriginal = length;
             DataDescription = dataDescription;
             Interpreted = interpreted;
+            Remark = remark;
         }
 
         public Node(Node parent, string nodeId, string description, int startPos, int length, string dataDescription, int childId)

@@ -111,13 +111,13 @@ namespace Dradatia.MBusParser.Engine
             int _year = MbusTypeG_Date.YearMin + (((bytes[0] & 0b11100000) >> 5) | ((((bytes[1] & 0b11110000) >> 4) << 3)));
 
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Day", "Day",
-                0, 2, "Day", ExtensionsString.ToStringBitDescription("Day", bytes, new byte[] { 0b00011111, 0b00000000 }), 1);
+                0, 2, "Day", ExtensionsString.ToStringBitDescription("Day", bytes, new byte[] { 0b00011111, 0b00000000 }), 1, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Month", "Month", 0, 2,
-                "Month", ExtensionsString.ToStringBitDescription("Month", bytes, new byte[] { 0b00000000, 0b00001111 }), 2);
+                "Month", ExtensionsString.ToStringBitDescription("Month", bytes, new byte[] { 0b00000000, 0b00001111 }), 2, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Year", "Year", 0, 2,
-                "Year", ExtensionsString.ToStringBitDescription("Year", bytes, new byte[] { 0b11100000, 0b11110000 }) + " = " + _year.ToString(), 3);
+                "Year", ExtensionsString.ToStringBitDescription("Year", bytes, new byte[] { 0b11100000, 0b11110000 }) + " = " + _year.ToString(), 3, null);
             myParentNode.AddChild(subNode);
         }
     }

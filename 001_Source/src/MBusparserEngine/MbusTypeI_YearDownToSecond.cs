@@ -151,43 +151,43 @@ namespace Dradatia.MBusParser.Engine
             int _dstdevSign = (bytes[1] & 0b01000000) >> 6;
 
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Second", "Second", 0, 6, "Second",
-                ExtensionsString.ToStringBitDescription("Second", bytes, new byte[] { 0b00111111, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 1);
+                ExtensionsString.ToStringBitDescription("Second", bytes, new byte[] { 0b00111111, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 1, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Minute", "Minute", 0, 6, "Minute",
-                ExtensionsString.ToStringBitDescription("Minute", bytes, new byte[] { 0b00000000, 0b00111111, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 2);
+                ExtensionsString.ToStringBitDescription("Minute", bytes, new byte[] { 0b00000000, 0b00111111, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 2, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Hour", "Hour", 0, 6, "Hour",
-                ExtensionsString.ToStringBitDescription("Hour", bytes, new byte[] { 0b00000000, 0b00000000, 0b00011111, 0b00000000, 0b00000000, 0b00000000 }), 3);
+                ExtensionsString.ToStringBitDescription("Hour", bytes, new byte[] { 0b00000000, 0b00000000, 0b00011111, 0b00000000, 0b00000000, 0b00000000 }), 3, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Day", "Day", 0, 6, "Day",
-                ExtensionsString.ToStringBitDescription("Day", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00011111, 0b00000000, 0b00000000 }), 4);
+                ExtensionsString.ToStringBitDescription("Day", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00011111, 0b00000000, 0b00000000 }), 4, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Month", "Month", 0, 6, "Month",
-                ExtensionsString.ToStringBitDescription("Month", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00001111, 0b00000000 }), 5);
+                ExtensionsString.ToStringBitDescription("Month", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00001111, 0b00000000 }), 5, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Year", "Year", 0, 6, "Year",
-                ExtensionsString.ToStringBitDescription("Year", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b11100000, 0b11110000, 0b00000000 }) + " = " + _year.ToString(), 6);
+                ExtensionsString.ToStringBitDescription("Year", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b11100000, 0b11110000, 0b00000000 }) + " = " + _year.ToString(), 6, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Weekday", "Weekday", 0, 6, "Weekday",
-                ExtensionsString.ToStringBitDescription("Weekday", bytes, new byte[] { 0b00000000, 0b00000000, 0b11100000, 0b00000000, 0b00000000, 0b00000000 }) + " = " + _weekday.ToString(), 7);
+                ExtensionsString.ToStringBitDescription("Weekday", bytes, new byte[] { 0b00000000, 0b00000000, 0b11100000, 0b00000000, 0b00000000, 0b00000000 }) + " = " + _weekday.ToString(), 7, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".Week", "Week", 0, 6, "Week",
-                ExtensionsString.ToStringBitDescription("Week", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00111111 }), 8);
+                ExtensionsString.ToStringBitDescription("Week", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00111111 }), 8, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".TimeInvalid", "TimeInvalid", 0, 6, "TimeInvalid",
-                ExtensionsString.ToStringBitDescription("TimeInvalid", bytes, new byte[] { 0b00000000, 0b10000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 9);
+                ExtensionsString.ToStringBitDescription("TimeInvalid", bytes, new byte[] { 0b00000000, 0b10000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 9, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".DST", "DST", 0, 6, "DST",
-                ExtensionsString.ToStringBitDescription("DST", bytes, new byte[] { 0b01000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 10);
+                ExtensionsString.ToStringBitDescription("DST", bytes, new byte[] { 0b01000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 10, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".LeapYear", "LeapYear", 0, 6, "LeapYear",
-                ExtensionsString.ToStringBitDescription("LeapYear", bytes, new byte[] { 0b10000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 11);
+                ExtensionsString.ToStringBitDescription("LeapYear", bytes, new byte[] { 0b10000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }), 11, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".DSTDeviationSign", "DSTDeviationSign", 0, 6, "DSTDeviationSign",
-                ExtensionsString.ToStringBitDescription("DSTDeviationSign", bytes, new byte[] { 0b00000000, 0b01000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }) + " = " + (_dstdevSign == 1 ? "+" : "-"), 12);
+                ExtensionsString.ToStringBitDescription("DSTDeviationSign", bytes, new byte[] { 0b00000000, 0b01000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000 }) + " = " + (_dstdevSign == 1 ? "+" : "-"), 12, null);
             myParentNode.AddChild(subNode);
             subNode = new Node(myParentNode, myParentNode.NodeId + ".DSTDeviationHours", "DSTDeviationHours", 0, 6, "DSTDeviationHours",
-                ExtensionsString.ToStringBitDescription("DSTDeviationHours", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b11000000 }), 13);
+                ExtensionsString.ToStringBitDescription("DSTDeviationHours", bytes, new byte[] { 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b00000000, 0b11000000 }), 13, null);
             myParentNode.AddChild(subNode);
         }
     }

@@ -8,8 +8,8 @@ namespace Dradatia.Applications.AMBILLeasyReader {
     ///   change of the filter resets the list.
     /// </summary>
     public class FilteredBindingList<T> : BindingList<T> {
-        private string filter = string.Empty;
-        private SingleFilterInfo filterInfo = new SingleFilterInfo() { OperatorValue = FilterOperator.None };
+        private string _Filter = string.Empty;
+        private SingleFilterInfo _FilterInfo = new SingleFilterInfo() { OperatorValue = FilterOperator.None };
 
         public FilteredBindingList() {
             this.OriginalList.ListChanged += (s, e) => {
@@ -27,28 +27,28 @@ namespace Dradatia.Applications.AMBILLeasyReader {
         ///   '=', '&lt;', '&gt;': compared as text, ignoring case), or "" for no filter.
         /// </summary>
         public string Filter {
-            get { return this.filter; }
+            get { return this._Filter; }
             set {
-                this.filter = value ?? string.Empty;
+                this._Filter = value ?? string.Empty;
                 var info = new SingleFilterInfo() { OperatorValue = FilterOperator.None };
-                int at = this.filter.IndexOfAny(new[] { '=', '<', '>', '*' });
+                int at = this._Filter.IndexOfAny(new[] { '=', '<', '>', '*' });
                 if (at > 0) {
-                    info.PropName = this.filter.Substring(0, at).Trim();
+                    info.PropName = this._Filter.Substring(0, at).Trim();
                     info.PropDesc = TypeDescriptor.GetProperties(typeof(T))[info.PropName];
-                    info.OperatorValue = (FilterOperator)this.filter[at];
-                    info.CompareValue = this.filter.Substring(at + 1).Trim().Trim('\'');
+                    info.OperatorValue = (FilterOperator)this._Filter[at];
+                    info.CompareValue = this._Filter.Substring(at + 1).Trim().Trim('\'');
                 }
-                this.filterInfo = info;
+                this._FilterInfo = info;
                 this.ApplyFilter();
             }
         }
 
         private bool Passes(T item) {
-            if (this.filterInfo.OperatorValue == FilterOperator.None) return true;
-            string value = Convert.ToString(this.filterInfo.PropDesc.GetValue(item)) ?? string.Empty;
-            string compareValue = (string)this.filterInfo.CompareValue;
+            if (this._FilterInfo.OperatorValue == FilterOperator.None) return true;
+            string value = Convert.ToString(this._FilterInfo.PropDesc.GetValue(item)) ?? string.Empty;
+            string compareValue = (string)this._FilterInfo.CompareValue;
             int order = string.Compare(value, compareValue, StringComparison.OrdinalIgnoreCase);
-            switch (this.filterInfo.OperatorValue) {
+            switch (this._FilterInfo.OperatorValue) {
                 case FilterOperator.Contains: return value.IndexOf(compareValue, StringComparison.OrdinalIgnoreCase) >= 0;
                 case FilterOperator.LessThan: return order < 0;
                 case FilterOperator.GreaterThan: return order > 0;

@@ -8,7 +8,7 @@ namespace Dradatia.Applications.AMBILLeasyReader {
     ///   <see cref="AppSettingsDetectMode"/> values: <see cref="Selected"/> is the mode of the checked one.
     /// </summary>
     public class RadioPanelSettingType : Panel {
-        private AppSettingsDetectMode selected;
+        private AppSettingsDetectMode _Selected;
 
         /// <summary>
         ///   Raised when the user checks a radio button of another mode.
@@ -16,9 +16,9 @@ namespace Dradatia.Applications.AMBILLeasyReader {
         public event EventHandler SelectedChanged;
 
         public AppSettingsDetectMode Selected {
-            get { return this.selected; }
+            get { return this._Selected; }
             set {
-                this.selected = value;
+                this._Selected = value;
                 foreach (RadioButton radioButton in this.Controls.OfType<RadioButton>()) {
                     radioButton.Checked = value.Equals(radioButton.Tag);
                 }
@@ -29,8 +29,8 @@ namespace Dradatia.Applications.AMBILLeasyReader {
             base.OnControlAdded(e);
             if (e.Control is RadioButton radioButton) {
                 radioButton.CheckedChanged += (s, a) => {
-                    if (radioButton.Checked && radioButton.Tag is AppSettingsDetectMode mode && mode != this.selected) {
-                        this.selected = mode;
+                    if (radioButton.Checked && radioButton.Tag is AppSettingsDetectMode mode && mode != this._Selected) {
+                        this._Selected = mode;
                         this.SelectedChanged?.Invoke(this, EventArgs.Empty);
                     }
                 };

@@ -100,7 +100,10 @@ namespace Dradatia.Tests
         public void ManualAmberOnCom3SavedInTheDialogShowsInTheMainWindowAndIsReadAtTheNextStart()
         {
             var (control, appModel, view) = Start();
+            Assert.Equal("", appModel.AppSettings.ReceiverPort); // the start's automatic scan found nothing
             var form = OpenSettings(control, appModel);
+            Assert.False(view.IsDisposed); // Mono ends all windows on an exception as the dialog's port list is made
+            Assert.Equal(-1, Find<ComboBox>(form, "cboPort").SelectedIndex);
             Find<RadioButton>(form, "rdbManual").Checked = true;
             Find<ComboBox>(form, "cboPort").SelectedValue = "COM3";
             Find<ComboBox>(form, "cboDevice").SelectedValue = (int)ReceiverType.AmberReceiver;

@@ -37,6 +37,7 @@ namespace Dradatia.Applications.AMBILLeasyReader {
 
         public AppSettingsUserControl() {
             this.InitializeComponent();
+            foreach (var comboBox in new[] { this.cboPort, this.cboDevice, this.cboReceivers }) comboBox.DataBindings["SelectedValue"].FormattingEnabled = true; // Mono drops the designer's formattingEnabled: a value the list lacks is then reported (BindingComplete) and the setting kept, not thrown
             this.lblDevice.Text = Language.Device;
             this.lblPort.Text = Language.Port;
             this.btnSaveSettings.Text = Language.SaveSettings;

@@ -104,28 +104,37 @@ namespace Dradatia.Tests
         [Fact]
         public void HydroXmlFileRaisesEachTelegramDissected()
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(path, $"<GPRS>\n <TIME>0400</TIME>\n <RTEL>\n  <TEL>00020050{PlainEls}</TEL>\n  <TEL>00040060{NoHeader}</TEL>\n </RTEL>\n</GPRS>");
-            var parsed = new List<NodeTelegram>();
-            SynchronizationContext context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-            try
+            List<NodeTelegram> ParseXml(string xml)
             {
-                var handler = new HydroXmlFileHandler(new Parser());
-                handler.DataParsed += (s, e) => parsed.Add((NodeTelegram)e.ParsedData);
-                handler.parseXml(path);
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(context);
-                File.Delete(path);
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+                File.WriteAllText(path, xml);
+                var parsed = new List<NodeTelegram>();
+                SynchronizationContext context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                try
+                {
+                    var handler = new HydroXmlFileHandler(new Parser());
+                    handler.DataParsed += (s, e) => parsed.Add((NodeTelegram)e.ParsedData);
+                    handler.parseXml(path);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(context);
+                    File.Delete(path);
+                }
+                return parsed;
             }
 
+            var parsed = ParseXml($"<GPRS>\n <TIME>0400</TIME>\n <RTEL>\n  <TEL>00020050{PlainEls}</TEL>\n  <TEL>00040060{NoHeader}</TEL>\n </RTEL>\n</GPRS>");
             Assert.Equal(2, parsed.Count);
             Assert.Equal((80, 96), (parsed[0].MbusData.RssiRelative, parsed[1].MbusData.RssiRelative));
             Assert.Equal(Records(Parse(PlainEls).MbusData), Records(parsed[0].MbusData));
             Assert.Equal(Records(Parse(NoHeader).MbusData), Records(parsed[1].MbusData));
             Assert.Equal("No Valid Telegram", new Parser().HydrometerXmlDissector.Dissect(new byte[] { 0, 2, 0 }).Interpreted);
+
+            // elements written without whitespace between them: none is skipped
+            parsed = ParseXml($"<GPRS><TIME>0400</TIME><RTEL><TEL>00020050{PlainEls}</TEL><TEL>00040060{NoHeader}</TEL><TEL>00020050{PlainEls}</TEL></RTEL></GPRS>");
+            Assert.Equal(new[] { 80, 96, 80 }, parsed.Select(t => t.MbusData.RssiRelative));
         }
 
         [Fact]

@@ -98,13 +98,17 @@ namespace Dradatia.MBusParser.Engine
             using (XmlReader reader = XmlReader.Create(myFileName))
             {
                 bool isTelegramContentReached = false;
-                while (reader.Read())
+                bool isNextNodeReached = false;
+                while (isNextNodeReached || reader.Read())
                 {
+                    isNextNodeReached = false;
                     if (reader.NodeType == XmlNodeType.Element)
                     {
                         if (isTelegramContentReached)
                         {
                             yield return reader.ReadElementContentAsString();
+                            isNextNodeReached = true;
+                            continue;
                         }
 
                      
@@ -116,6 +120,7 @@ namespace Dradatia.MBusParser.Engine
                             case "TIME":
                                 string myTimeStamp = reader.ReadElementContentAsString();
                                 int Timestamp = int.Parse(myTimeStamp, System.Globalization.NumberStyles.AllowHexSpecifier) / 512;
+                                isNextNodeReached = true;
                                 break;
                             default: break;
                         }

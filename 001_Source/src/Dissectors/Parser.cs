@@ -249,7 +249,7 @@ namespace Dradatia.MBusParser.Engine
             {
                 case 0x00:
                     timestampNode = new Node(myParentNode, "Rac.TimestampBootup", "Timestamp Bootup", 5, 5, "Timestamp since last Receiver Bootup");
-                    lngTimestamp = timestampNode.RawDataRelevant[0] | timestampNode.RawDataRelevant[1] << 2 * 4 | timestampNode.RawDataRelevant[2] << 4 * 4 | timestampNode.RawDataRelevant[3] << 6 * 4 | timestampNode.RawDataRelevant[4];
+                    lngTimestamp = (long)timestampNode.RawDataRelevant[0] | (long)timestampNode.RawDataRelevant[1] << 2 * 4 | (long)timestampNode.RawDataRelevant[2] << 4 * 4 | (long)timestampNode.RawDataRelevant[3] << 6 * 4 | (long)timestampNode.RawDataRelevant[4] << 8 * 4;
                     timestampNode.Interpreted = $"{lngTimestamp} = {lngTimestamp * 0.0000053} seconds since Receiverbootup.";
                     myParentNode.AddChild(timestampNode);
                     myParentNode.AddChild(new Node(myParentNode, "Rac.00", "Telegram Header Info", 10, 1, "Telegram Header Info",
@@ -258,7 +258,7 @@ namespace Dradatia.MBusParser.Engine
                 case 0xFE:
                 case 0xFF:
                     timestampNode = new Node(myParentNode, "Rac.TimestampDelta", "Timestamp Delta", 5, 5, "Time between Telegramreception and Bluetoothreadout");
-                    lngTimestamp = timestampNode.RawDataRelevant[0] | timestampNode.RawDataRelevant[1] << 2 * 4 | timestampNode.RawDataRelevant[2] << 4 * 4 | timestampNode.RawDataRelevant[3] << 6 * 4 | timestampNode.RawDataRelevant[4];
+                    lngTimestamp = (long)timestampNode.RawDataRelevant[0] | (long)timestampNode.RawDataRelevant[1] << 2 * 4 | (long)timestampNode.RawDataRelevant[2] << 4 * 4 | (long)timestampNode.RawDataRelevant[3] << 6 * 4 | (long)timestampNode.RawDataRelevant[4] << 8 * 4;
                     timestampNode.Interpreted = $"{lngTimestamp} = {lngTimestamp * 0.0000053} seconds since Telegramtransmission.";
                     myParentNode.AddChild(timestampNode);
                     var headerInfoNode = new Node(myParentNode, "Rac.00", "Telegram Header Info", 10, 1, "Telegram Header Info", "dT since Transmission.");
@@ -1369,13 +1369,13 @@ namespace Dradatia.MBusParser.Engine
             {
                 case ExtendedLinkLayerEncryption.NoEncryption:
                     //PayloadCRC-Field                	
-                    var rawPayload = rawData.SubArray(7, myParentNode.Length - 7);
+                    var rawPayload = rawData.SubArray(15, myParentNode.Length - 15);
                     bPayloadWasEncryptet = CheckEllPayloadCrc(rawPayload);
-                    ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 7, 2,
+                    ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 15, 2,
                         bPayloadWasEncryptet ? "CRC OK" : "CRC Failed");
                     myParentNode.AddChild(ellLayerNode);
                     //Payload
-                    ellLayerNode = new Node(myParentNode, "Payload", "Payload", 9, myParentNode.Length - 9);
+                    ellLayerNode = new Node(myParentNode, "Payload", "Payload", 17, myParentNode.Length - 17);
                     myParentNode.AddChild(ellLayerNode);
                     break;
 
@@ -1387,7 +1387,7 @@ namespace Dradatia.MBusParser.Engine
                     bytCounter0.AddRange(myParentNode.Telegram["ExtendedLinkLayer.SN-field"].RawDataRelevant);
                     bytCounter0.AddRange(new byte[] { 0x00, 0x00, 0x00 });
 
-                    ellLayerNode = new Node(myParentNode, "EncryptedPart", "EncryptedPart", 7, myParentNode.Length - 7);
+                    ellLayerNode = new Node(myParentNode, "EncryptedPart", "EncryptedPart", 15, myParentNode.Length - 15);
                     myParentNode.AddChild(ellLayerNode);
                     bPayloadWasEncryptet = TryDecryptNodeWithAesKeys(ellLayerNode, bytCounter0.ToArray());
 
@@ -1409,14 +1409,14 @@ namespace Dradatia.MBusParser.Engine
                 case ExtendedLinkLayerEncryption.Reserved_0x7:
                 default:
                     //PayloadCRC-Field                	
-                    var rawPayload2 = rawData.SubArray(7, myParentNode.Length - 7);
+                    var rawPayload2 = rawData.SubArray(15, myParentNode.Length - 15);
                     bPayloadWasEncryptet = CheckEllPayloadCrc(rawPayload2);
-                    ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 7, 2,
+                    ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 15, 2,
                         bPayloadWasEncryptet ? "CRC OK" : "CRC Failed");
                     myParentNode.AddChild(ellLayerNode);
 
                     //Payload
-                    ellLayerNode = new Node(myParentNode, "Payload", "Payload", 9, myParentNode.Length - 9);
+                    ellLayerNode = new Node(myParentNode, "Payload", "Payload", 17, myParentNode.Length - 17);
                     myParentNode.AddChild(ellLayerNode);
 
                     break;

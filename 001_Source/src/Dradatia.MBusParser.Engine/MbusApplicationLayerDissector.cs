@@ -593,7 +593,7 @@ namespace Dradatia.MBusParser.Engine
                     if (myRecord.hasPlainTextVif)
                     {
                         myRecord.SizeOfPlaintextVif = 1 + myContext.DataBytes[myContext.CurrentBytePos];
-                        myContext.CurrentBytePos += myRecord.SizeOfPlaintextVif - 1;
+                        myContext.CurrentBytePos += myRecord.SizeOfPlaintextVif;
 
                         Node plainVif = new Node(myRecordNode, myRecordNode.NodeId + ".PlainAsciiVif", "PlainAsciiVif", myRecord.SizeOfDib + myRecord.SizeOfVib, myRecord.SizeOfPlaintextVif);
                         plainVif.AddChild(new Node(plainVif, plainVif.NodeId + ".LVIF", "LVIF", 0, 1, "Length of Plaintext VIF", string.Format("Length: {0} bytes", plainVif.RawDataRelevant[0])));

@@ -143,7 +143,7 @@ namespace Dradatia.MBusParser.Engine
                     List<byte> kencdata = new List<byte>(16);
                     kencdata.Add((byte)DerivationConstant.Kenc);
                     kencdata.AddRange(myNode.Telegram["AFL.MCR"].RawDataRelevant);
-                    kencdata.AddRange(myNode.Telegram["DLL.A-Field"].RawDataRelevant.GetRange(0, 4));
+                    kencdata.AddRange(IdBytes);
                     kencdata.AddRange(new byte[] { 7, 7, 7, 7, 7, 7, 7 });
 
                     if (encryptByteCount > myParentNode.RemainingFreeLength)

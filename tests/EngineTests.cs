@@ -92,12 +92,12 @@ namespace Dradatia.Tests
             filter.setFilter("1234", true);
             handler.ParseTelegram(PlainEls);
             handler.ParseTelegram(PlainEls);
-            handler.ParseTelegram(WiredPad); // its id is only in the transport layer
+            handler.ParseTelegram(WiredPad); // no link-layer id: not kept
             filter.setFilter("9999", true);
             handler.ParseTelegram(PlainEls);
 
             Assert.Equal((3, 4), (passed, raised.Count));
-            Assert.Equal(2, collector.Telegrams.Count());
+            Assert.Equal(1, collector.Telegrams.Count());
 
             handler.SetFilter(filter); // a provider given the filter drops the telegram itself
             handler.ParseTelegram(PlainEls);

@@ -214,6 +214,8 @@ namespace Dradatia.MBusParser.Engine
 					if (versionOMS != null)
 						idVersion = versionOMS.Interpreted;
 		        }
+	        if (idFromWmBus == String.Empty)
+		        return String.Empty;
 	        return $"{idFromWmBus}_{idManufacturer}_{idVersion}";
         }
     }

@@ -323,7 +323,7 @@ namespace Dradatia.MBusParser.Engine
                 var telLen = System.BitConverter.ToInt32(data, startPos + 1) + 5; //Little Endian erwartet
                 var pos = startPos + telLen;
 
-                if (!(data.Length > pos)) return false;
+                if (telLen < 5 || data.Length - startPos < telLen) return false;
 
                 token = new Token(data, startPos, pos) { isValid = true };
                 return true;

@@ -132,7 +132,7 @@ namespace Dradatia.MBusParser.Engine
 
             decimal newValue = value;
             if (destUnit.GroupUnitFactor != 0 && this.GroupUnitFactor != 0)
-                newValue = value * this.GroupUnitFactor / destUnit.GroupUnitFactor - this.GroupUnitConstant + destUnit.GroupUnitConstant;
+                newValue = (value * this.GroupUnitFactor + this.GroupUnitConstant - destUnit.GroupUnitConstant) / destUnit.GroupUnitFactor;
             else
                 throw new ApplicationException($"Unit Conversion Exception: a value of Unittype '{this.PhysicalQuantity} [{this.FullName}]' cannot be converted to '{destUnit.PhysicalQuantity} [{destUnit.FullName}]' because the Source or Destination GroupUnitFactor ({this.GroupUnitFactor}, {destUnit.GroupUnitFactor}) is zero.");
 

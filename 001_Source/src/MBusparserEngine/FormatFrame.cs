@@ -27,7 +27,7 @@ namespace Dradatia.MBusParser.Engine
                 if (Dissected)
                     return (byte)(Records.Sum(r => r.RecordHeader.Count) + 2);
                 else
-                    return (byte)DataBytesRaw.Count;
+                    return (byte)(DataBytesRaw.Count + 2);
             }
         }
 

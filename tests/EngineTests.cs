@@ -63,6 +63,8 @@ namespace Dradatia.Tests
             Assert.Equal(new DateTime(2008, 5, 31, 23, 50, 0), ((MbusTypeF_DateTime)m.DataRecords[1].Data.Value).Value);
             Assert.Same(m.DataRecords[0], m.GetPrimaryRecord());
 
+            // a day the month lacks (31 April) is a decode error of that record, the records after it stay
+            Assert.Equal(3, Parse(PlainEls.Replace("1F15", "1F14")).MbusData.DataRecords.Count);
             // a plain-text VIF ("ABC") is passed whole: the record after it is read from its own start
             Assert.Equal($"InstantaneousValue {28504.27m} m3", Records(Parse("20449315785634123303780C1427048502047C034142430A0000000C1427048502").MbusData)[2]);
         }

@@ -94,9 +94,19 @@ namespace Dradatia.MBusParser.Engine
                 if (Invalid)
                     this.Value = new DateTime();
                 else
-                    this.Value = new DateTime(Year != EveryYear ? ThisYear : 1, Month != EveryMonth ? Month : 1,
-                                          Day != EveryDay ? Day : 1, Hour != EveryHour ? Hour : 0,
-                                          Minute != EveryMinute ? Minute : 0, 0);
+                {
+                    try
+                    {
+                        this.Value = new DateTime(Year != EveryYear ? ThisYear : 1, Month != EveryMonth ? Month : 1,
+                                              Day != EveryDay ? Day : 1, Hour != EveryHour ? Hour : 0,
+                                              Minute != EveryMinute ? Minute : 0, 0);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        Error = MbusTypeError.DecodeError;
+                        this.Value = new DateTime();
+                    }
+                }
             }
         }
 

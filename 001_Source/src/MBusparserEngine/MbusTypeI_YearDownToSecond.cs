@@ -131,9 +131,19 @@ namespace Dradatia.MBusParser.Engine
                 if (Invalid)
                     Value = new DateTime();
                 else
-                    Value = new DateTime(Year != EveryYear ? Year + 2000 : 1, Month != EveryMonth ? Month : 1,
-                                          Day != EveryDay ? Day : 1, Hour != EveryHour ? Hour : 0,
-                                          Minute != EveryMinute ? Minute : 0, Second != EveryMinute ? Second : 0);
+                {
+                    try
+                    {
+                        Value = new DateTime(Year != EveryYear ? Year + 2000 : 1, Month != EveryMonth ? Month : 1,
+                                              Day != EveryDay ? Day : 1, Hour != EveryHour ? Hour : 0,
+                                              Minute != EveryMinute ? Minute : 0, Second != EveryMinute ? Second : 0);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        Error = MbusTypeError.DecodeError;
+                        Value = new DateTime();
+                    }
+                }
             }
         }
         internal static void dissect(Node myParentNode)

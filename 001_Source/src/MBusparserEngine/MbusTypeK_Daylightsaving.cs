@@ -29,7 +29,7 @@ namespace Dradatia.MBusParser.Engine
 
                 DSTdeviationHours = (myBytes[3] & 0b11110000) >> 4;
                 DSTdeviationSign = (myBytes[2] & 0b10000000) >> 7;
-                BeginHour = (myBytes[2] & 0b01100000) >> 6;
+                BeginHour = (myBytes[2] & 0b01100000) >> 5;
 
                 strBuild.AppendFormat("DST: {0} ({1}{2} hours), UTC+{3}, begin: {4}:00, {5}.{6}. end: {7}.{8}.",
                     SU > 0 ? "on" : "off", DSTdeviationSign == 0 ? "-" : "+", DSTdeviationHours, TZ, BeginHour,

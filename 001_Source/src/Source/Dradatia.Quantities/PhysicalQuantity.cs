@@ -58,7 +58,7 @@ namespace Dradatia.Quantities {
         public static readonly PhysicalQuantity SpecificHeatCapacity = new PhysicalQuantity(() => Language.PhysicalQuantitySpecificHeatCapacity, () => string.Empty, new Dimension(0, 2, -2, -1));
         public static readonly PhysicalQuantity Mass = new PhysicalQuantity(() => Language.PhysicalQuantityMass, () => string.Empty, new Dimension(1, 0, 0));
         public static readonly PhysicalQuantity MassFlow = new PhysicalQuantity(() => Language.PhysicalQuantityMassFlow, () => string.Empty, new Dimension(1, 0, -1));
-        public static readonly PhysicalQuantity HeatCoefficient = new PhysicalQuantity(() => Language.PhysicalQuantityHeatCoefficient, () => string.Empty, new Dimension(1, -1, -2, -1));
+        public static readonly PhysicalQuantity HeatCoefficient = new PhysicalQuantity(() => Language.PhysicalQuantityHeatCoefficient, () => string.Empty, new Dimension(1, 0, -3, -1));
         public static readonly PhysicalQuantity Force = new PhysicalQuantity(() => Language.PhysicalQuantityForce, () => string.Empty, new Dimension(1, 1, -2));
         public static readonly PhysicalQuantity Undefined = new PhysicalQuantity(() => Language.PhysicalQuantityUndefined, () => string.Empty, Dimension.UndefinedDimension);
 

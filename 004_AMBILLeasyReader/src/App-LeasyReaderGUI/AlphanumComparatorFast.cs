@@ -80,9 +80,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
                 if (char.IsDigit(space1[0]) && char.IsDigit(space2[0]))
                 {
-                    var thisNumericChunk = int.Parse(str1);
-                    var thatNumericChunk = int.Parse(str2);
-                    result = thisNumericChunk.CompareTo(thatNumericChunk);
+                    result = CompareNumericChunks(str1, str2);
                 }
                 else
                 {
@@ -96,6 +94,18 @@ namespace Dradatia.Applications.AMBILLeasyReader
             }
 
             return len1 - len2;
+        }
+
+        private static int CompareNumericChunks(string a, string b)
+        {
+            var n1 = a.TrimEnd('\0').TrimStart('0');
+            var n2 = b.TrimEnd('\0').TrimStart('0');
+            if (n1.Length != n2.Length)
+            {
+                return n1.Length.CompareTo(n2.Length);
+            }
+
+            return string.CompareOrdinal(n1, n2);
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
                 for (int i = index; i < Count; ++i)
                 {
                     item = Items[i];
-                    if (propInfo.GetValue(item, null).Equals(key))
+                    if (key.Equals(propInfo.GetValue(item, null)))
                         return i;
                 }
             }

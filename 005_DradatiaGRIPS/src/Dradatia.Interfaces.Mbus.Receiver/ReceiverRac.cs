@@ -269,6 +269,8 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 Parameters.Log.Error(e.DataHexPairs);
                 Parameters.Log.Error(@"Dropping Buffer");
                 Parameters.Log.Error(RxBuffer.Data.ToStringHex(" "));
+                RxBuffer.Data.Clear();
+                ReceiverState = ReceiverState.ConnectedRequesting;
             }
         }
         private bool WaitForState(int maxTime, ReceiverState state)
@@ -360,7 +362,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 for (startIndex = 0; moduleLength > 0; startIndex += moduleLength, moduleLength = Math.Min(16, messageLen - startIndex))
                 {
                     var bytesBeforeCrc = messageBytes.SubArray(startIndex, moduleLength);
-                    var crc = BitConverter.GetBytes(~Crc16.Compute(0x3D65, 0, bytesBeforeCrc));
+                    var crc = BitConverter.GetBytes((ushort)~Crc16.Compute(0x3D65, 0, bytesBeforeCrc));
                     byteList.AddRange(bytesBeforeCrc);
                     byteList.AddRange(crc);
                 }
@@ -381,7 +383,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 resultBytes.Add((byte)MO);
                 resultBytes.Add((byte)MessageBytesWithCrc.Length);
                 resultBytes.AddRange(MessageBytesWithCrc);
-                resultBytes.AddRange(BitConverter.GetBytes(~Crc16.Compute(0x3D65, 0, resultBytes.ToArray())));
+                resultBytes.AddRange(BitConverter.GetBytes((ushort)~Crc16.Compute(0x3D65, 0, resultBytes.ToArray())));
                 return resultBytes.ToArray();
             }
             public iMessage Copy()

@@ -236,8 +236,15 @@ namespace Dradatia.MBusParser.Engine.Receiver {
 
                                     if(_CommChannel != null)
                                     {
-                                        _CommChannel.Write(new clsMsgBTRTurnOff());
-                                        Parameters.Log.Debug("Receiver turned off");
+                                        try
+                                        {
+                                            _CommChannel.Write(new clsMsgBTRTurnOff());
+                                            Parameters.Log.Debug("Receiver turned off");
+                                        }
+                                        catch (Exception)
+                                        {
+                                            _Parameters.Log.Warn("CommChannel.Write failed.");
+                                        }
                                     }
                                 }
                                 Thread.Sleep(200);

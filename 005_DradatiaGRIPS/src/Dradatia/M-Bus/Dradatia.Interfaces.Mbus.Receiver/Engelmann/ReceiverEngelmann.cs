@@ -165,7 +165,22 @@ namespace Dradatia.MBusParser.Engine.Receiver
                                 }
                                 else // connected to commchannel
                                 {
-                                    ConfigureReceiver();
+                                    try
+                                    {
+                                        ConfigureReceiver();
+                                    }
+                                    catch (Exception configEx)
+                                    {
+                                        Parameters.Log.Error("Exception while configuring receiver:", configEx);
+                                        ReceiverSubState = ReceiverSubStateEnum.None;
+                                        try
+                                        {
+                                            ResetCommChannel(Parameters.CommChannelParameters);
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
                                 }
                             }
                             else
@@ -330,6 +345,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 Parameters.Log.Error(e.DataHexPairs);
                 Parameters.Log.Error("Dropping Buffer");
                 Parameters.Log.Error(RxBuffer.Data.ToStringHex(" "));
+                RxBuffer.Data.Clear();
             }
         }
         #region InternalObjects

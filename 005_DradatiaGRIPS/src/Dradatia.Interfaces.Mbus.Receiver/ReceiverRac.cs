@@ -215,7 +215,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
 
         public void SaveCommLog(string strPath)
         {
-            _CommChannel.SaveCommLog(strPath);
+            _CommChannel?.SaveCommLog(strPath);
         }
 
         private void _CommChannel_DataSent(object sender, DataEventArgs e)

@@ -248,7 +248,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
 
         public void SaveCommLog(string strPath)
         {
-            _CommChannel.SaveCommLog(strPath);
+            _CommChannel?.SaveCommLog(strPath);
         }
 
         #region [Events]
@@ -286,6 +286,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 Parameters.Log.Error(e.DataHexPairs);
                 Parameters.Log.Error("Dropping Buffer");
                 Parameters.Log.Error(RxBuffer.Data.ToStringHex(" "));
+                RxBuffer.Data.Clear();
             }
         }
         #endregion

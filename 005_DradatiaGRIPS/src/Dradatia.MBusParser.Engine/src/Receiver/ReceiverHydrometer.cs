@@ -263,7 +263,7 @@ namespace Dradatia.MBusParser.Engine.Receiver {
 
             public void SaveCommLog(String strPath)
             {
-                _CommChannel.SaveCommLog(strPath);
+                _CommChannel?.SaveCommLog(strPath);
             }
 
         #endregion

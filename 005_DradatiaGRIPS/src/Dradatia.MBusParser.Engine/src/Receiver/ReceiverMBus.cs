@@ -182,7 +182,7 @@ namespace Dradatia.MBusParser.Engine.Receiver {
 
         public void SaveCommLog(string strPath)
         {
-            CommChannel.SaveCommLog(strPath);
+            CommChannel?.SaveCommLog(strPath);
         }
 
         private bool WaitForState(int maxTime, ReceiverState state)

@@ -282,7 +282,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
         #region Public Methods
         public void SaveCommLog(string strPath)
         {
-            this.CommChannel.SaveCommLog(strPath);
+            this.CommChannel?.SaveCommLog(strPath);
         }
         #endregion Public Methods
         #region Private Methods

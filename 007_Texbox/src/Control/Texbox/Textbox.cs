@@ -427,20 +427,21 @@ namespace MELVARA.Controls
                 strText = strText.Replace(",", Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
 
                 int iPointposZaehler = 0, iPointposNenner = 0;
+                string strSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
 
-                iPointposZaehler = strText.IndexOf(",");
+                iPointposZaehler = strText.IndexOf(strSeparator);
 
-                if (iPointposZaehler > 0)
+                if (iPointposZaehler >= 0)
                 {
                     iPointposNenner = strText.IndexOf(
-                        ",",
-                        iPointposZaehler + 1);
+                        strSeparator,
+                        iPointposZaehler + strSeparator.Length);
 
                     while (iPointposNenner > 0)
                     {
                         strText = strText.Substring(0, iPointposNenner)
-                                                + strText.Substring(iPointposNenner + 1);
-                        iPointposNenner = strText.IndexOf(",", iPointposZaehler + 1);
+                                                + strText.Substring(iPointposNenner + strSeparator.Length);
+                        iPointposNenner = strText.IndexOf(strSeparator, iPointposZaehler + strSeparator.Length);
                     }
                 }
 

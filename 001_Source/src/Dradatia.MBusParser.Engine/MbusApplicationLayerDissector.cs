@@ -650,56 +650,56 @@ namespace Dradatia.MBusParser.Engine
 
                     if (myContext.CurrentBytePos + myRecord.SizeOfData > myContext.DataBytes.Count)
                     {
-                        var t1 = new Node(myRecordNode, myRecordNode.NodeId + ".Data", "Data", myRecord.SizeOfDib + myRecord.SizeOfVib + myRecord.SizeOfPlaintextVif, myContext.DataBytes.Count - myContext.CurrentBytePos);
-                        myRecordNode.AddChild(t1);
-                        myRecordNode.Interpreted = string.Format("{0,2} {1,2} {2,2} {3,-21} {4,20} - {5}", myRecord.DifSubunit, myRecord.DifStorageNumber, myRecord.DifTariff, myRecord.DifFunctionField, t1.Interpreted, myRecord.Vif.FullName);
+                        var truncatedDataNode = new Node(myRecordNode, myRecordNode.NodeId + ".Data", "Data", myRecord.SizeOfDib + myRecord.SizeOfVib + myRecord.SizeOfPlaintextVif, myContext.DataBytes.Count - myContext.CurrentBytePos);
+                        myRecordNode.AddChild(truncatedDataNode);
+                        myRecordNode.Interpreted = string.Format("{0,2} {1,2} {2,2} {3,-21} {4,20} - {5}", myRecord.DifSubunit, myRecord.DifStorageNumber, myRecord.DifTariff, myRecord.DifFunctionField, truncatedDataNode.Interpreted, myRecord.Vif.FullName);
                         throw new ParserException("Error when analysing Records - Corrupt Mbus Telegram?");
                     }
 
                     //handle normal data
-                    var t = new Node(myRecordNode, myRecordNode.NodeId + ".Data", "Data", myRecord.SizeOfDib + myRecord.SizeOfVib + myRecord.SizeOfPlaintextVif, myRecord.SizeOfData);
+                    var dataNode = new Node(myRecordNode, myRecordNode.NodeId + ".Data", "Data", myRecord.SizeOfDib + myRecord.SizeOfVib + myRecord.SizeOfPlaintextVif, myRecord.SizeOfData);
 
                     // see if the mbustypes are OK for the combination of difDataField and the given Vif:
                     myRecord.MbusDataType = IdentifyMbusDataType(myRecord.DifDataField, myRecord.MbusDataType & myRecord.Vif.AllowedDataTypes);
 
                     if (isVariableDataLength)
                     {
-                        t.AddChild(new Node(t, t.NodeId + ".LVAR", "LVAR", 0, 1, "Length", string.Format("Variable data: {0} bytes of type {1}", myRecord.SizeOfData - 1, myRecord.MbusDataType.ToStringTranslated())));
-                        Node d = new Node(t, t.NodeId + ".VariableData", "Variable Data", 1, myRecord.SizeOfData - 1, "Variable Data");
-                        myRecord.DecodedValue = DecodeMbusRecordData(d, myRecord.MbusDataType);
-                        d.Interpreted = myRecord.DecodedValue.ValueAsString;
-                        t.Interpreted = d.Interpreted;
-                        t.AddChild(d);
+                        dataNode.AddChild(new Node(dataNode, dataNode.NodeId + ".LVAR", "LVAR", 0, 1, "Length", string.Format("Variable data: {0} bytes of type {1}", myRecord.SizeOfData - 1, myRecord.MbusDataType.ToStringTranslated())));
+                        Node variableDataNode = new Node(dataNode, dataNode.NodeId + ".VariableData", "Variable Data", 1, myRecord.SizeOfData - 1, "Variable Data");
+                        myRecord.DecodedValue = DecodeMbusRecordData(variableDataNode, myRecord.MbusDataType);
+                        variableDataNode.Interpreted = myRecord.DecodedValue.ValueAsString;
+                        dataNode.Interpreted = variableDataNode.Interpreted;
+                        dataNode.AddChild(variableDataNode);
                     }
                     else
                     {
-                        myRecord.DecodedValue = DecodeMbusRecordData(t, myRecord.MbusDataType);
-                        t.Interpreted = myRecord.DecodedValue.ValueAsString;
+                        myRecord.DecodedValue = DecodeMbusRecordData(dataNode, myRecord.MbusDataType);
+                        dataNode.Interpreted = myRecord.DecodedValue.ValueAsString;
 
                         if (myRecord.DecodedValue.Error != MbusTypeError.NoError)
                         {
                             switch (myRecord.DecodedValue.Error)
                             {
                                 case MbusTypeError.NoValue:
-                                    t.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Error, "No value could be extracted - this indicates a parsing issue.");
+                                    dataNode.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Error, "No value could be extracted - this indicates a parsing issue.");
                                     break;
 
                                 case MbusTypeError.DecodeError:
-                                    t.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Error, "There was an error during decoding - this indicates data corruption or a parsing issue.");
+                                    dataNode.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Error, "There was an error during decoding - this indicates data corruption or a parsing issue.");
                                     break;
 
                                 case MbusTypeError.InvalidError:
-                                    t.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Warning, "Value has been marked 'invalid' - it should not be processed.");
+                                    dataNode.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Warning, "Value has been marked 'invalid' - it should not be processed.");
                                     break;
                             }
 
-                            t.Interpreted = String.Format("{0} - {1}", myRecord.DecodedValue.Error, t.Interpreted);
+                            dataNode.Interpreted = String.Format("{0} - {1}", myRecord.DecodedValue.Error, dataNode.Interpreted);
                         }
                     }
 
-                    myRecordNode.AddChild(t);
+                    myRecordNode.AddChild(dataNode);
                     myRecordNode.Length = myRecord.SizeOfDib + myRecord.SizeOfVib + myRecord.SizeOfPlaintextVif + myRecord.SizeOfData;
-                    myRecordNode.Interpreted = string.Format("{0,2} {1,2} {2,2} {3,-21} {4,20} - {5}", myRecord.DifSubunit, myRecord.DifStorageNumber, myRecord.DifTariff, myRecord.DifFunctionField, t.Interpreted, myRecord.Vif.FullName);
+                    myRecordNode.Interpreted = string.Format("{0,2} {1,2} {2,2} {3,-21} {4,20} - {5}", myRecord.DifSubunit, myRecord.DifStorageNumber, myRecord.DifTariff, myRecord.DifFunctionField, dataNode.Interpreted, myRecord.Vif.FullName);
                     myContext.CurrentBytePos += myRecord.SizeOfData;
 
                     return myContext.Transitions[StateTransition.ConsumeRecord];

@@ -8,9 +8,9 @@ namespace Dradatia.MBusParser.Engine
         public MbusTypeH_Float(byte[] myBytes)
         {
             Bytes = myBytes;
-            float floTest = BitConverter.ToSingle(myBytes, 0);
-            Value = floTest;
-            ValueAsString = floTest.ToString("R");
+            float floValue = BitConverter.ToSingle(myBytes, 0);
+            Value = floValue;
+            ValueAsString = floValue.ToString("R");
             Error = MbusTypeError.NoError;
         }
         public decimal

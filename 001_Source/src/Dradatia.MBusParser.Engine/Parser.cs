@@ -1355,9 +1355,9 @@ namespace Dradatia.MBusParser.Engine
             myParentNode.AddChild(new Node(myParentNode, "ExtendedLinkLayer.M-Field", "ExtendedLinkLayer.M2-Field", 3, 2, "M2-Field", lngManufacturer));  //at(13)
 
             //A-Field for 1st block
-            Node mAAFieldNode = new Node(myParentNode, "ExtendedLinkLayer.A2-Field", "ExtendedLinkLayer.A2-Field", 5, 6,
+            Node a2FieldNode = new Node(myParentNode, "ExtendedLinkLayer.A2-Field", "ExtendedLinkLayer.A2-Field", 5, 6,
                 "A2-Field");
-            DissectWmbusAField(mAAFieldNode, "WMbus.ExtendedLinkLayer");
+            DissectWmbusAField(a2FieldNode, "WMbus.ExtendedLinkLayer");
 
             ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.SN-field", "SN-field", 11, 4, "Session Number Field");
             DissectWmbusExtendedLinkLayerSNfield(ellLayerNode);

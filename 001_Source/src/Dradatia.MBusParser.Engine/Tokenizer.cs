@@ -293,9 +293,9 @@ namespace Dradatia.MBusParser.Engine
 
                 var rac = data.SubArray(startPos, 4);
                 var racResult = new byte[] { 0x01, 0xFE, 0xFF, 0x10 };
-                var cc = new ByteArrayComparer();
+                var comparer = new ByteArrayComparer();
 
-                if (!cc.Equals(rac, racResult)) return false;
+                if (!comparer.Equals(rac, racResult)) return false;
 
 
                 var pos = startPos + 255;

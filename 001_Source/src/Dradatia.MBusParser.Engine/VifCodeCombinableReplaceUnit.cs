@@ -45,11 +45,11 @@ namespace Dradatia.MBusParser.Engine
         }
 
 
-        public VifCodeCombinableReplaceUnit(byte[] myVifes, PhysicalQuantity myPhysicalQuantity, Func<String> descriptionExtensionFunc, string viewViewUnit, decimal baseUnitFactor, String baseUnitString, decimal groupUnitFactor, decimal groupUnitConstant, String groupUnitString, MbusDataTypes allowedDataTypes = MbusDataTypes.Unknown) : base(myVifes, allowedDataTypes)
+        public VifCodeCombinableReplaceUnit(byte[] myVifes, PhysicalQuantity myPhysicalQuantity, Func<String> descriptionExtensionFunc, string viewUnit, decimal baseUnitFactor, String baseUnitString, decimal groupUnitFactor, decimal groupUnitConstant, String groupUnitString, MbusDataTypes allowedDataTypes = MbusDataTypes.Unknown) : base(myVifes, allowedDataTypes)
         {
             this.PhysicalQuantity = myPhysicalQuantity;
             this.DescriptionExtensionFunc = descriptionExtensionFunc;           
-            this.ViewUnit = viewViewUnit;
+            this.ViewUnit = viewUnit;
 
             this.BaseUnitString = baseUnitString;
             this.BaseUnitFactor = baseUnitFactor;

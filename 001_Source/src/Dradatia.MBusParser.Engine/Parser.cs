@@ -1194,7 +1194,7 @@ namespace Dradatia.MBusParser.Engine
         private void DissectWmbusExtendedLinkLayerII(Node myParentNode)
         {
             Node ellLayerNode;
-            var bPayloadWasEncryptet = false;
+            var bPayloadValid = false;
             myParentNode = NodeTelegram.CreateLayerNode(myParentNode, "ELL", "Extended Link Layer (Type II)");
             var rawData = myParentNode.RawDataRelevant.ToArray();
 
@@ -1234,7 +1234,7 @@ namespace Dradatia.MBusParser.Engine
                     //Payload
                     ellLayerNode = new Node(myParentNode, "Payload", "Payload", 9, myParentNode.Length - 9);
                     myParentNode.AddChild(ellLayerNode);
-                    bPayloadWasEncryptet = true;
+                    bPayloadValid = true;
                     break;
 
                 case ExtendedLinkLayerEncryption.AES128CounterMode:
@@ -1247,11 +1247,11 @@ namespace Dradatia.MBusParser.Engine
 
                     ellLayerNode = new Node(myParentNode, "EncryptedPart", "EncryptedPart", 7, myParentNode.Length - 7);
                     myParentNode.AddChild(ellLayerNode);
-                    bPayloadWasEncryptet = TryDecryptNodeWithAesKeys(ellLayerNode, bytCounter0.ToArray());
+                    bPayloadValid = TryDecryptNodeWithAesKeys(ellLayerNode, bytCounter0.ToArray());
 
                     var parent = ellLayerNode;
                     //PayloadCRC-Field
-                    ellLayerNode = new Node(parent, "PayloadCRC", "PayloadCRC-field", 0, 2, bPayloadWasEncryptet ? "CRC OK" : "CRC FAIL");
+                    ellLayerNode = new Node(parent, "PayloadCRC", "PayloadCRC-field", 0, 2, bPayloadValid ? "CRC OK" : "CRC FAIL");
                     parent.AddChild(ellLayerNode);
 
                     //Payload
@@ -1267,9 +1267,9 @@ namespace Dradatia.MBusParser.Engine
                 default:
                     //PayloadCRC-Field                	
                     var rawPayload3 = rawData.SubArray(7, myParentNode.Length - 7);
-                    bPayloadWasEncryptet = CheckEllPayloadCrc(rawPayload3);
+                    bPayloadValid = CheckEllPayloadCrc(rawPayload3);
                     ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 7, 2,
-                        bPayloadWasEncryptet ? "CRC OK" : "CRC Failed");
+                        bPayloadValid ? "CRC OK" : "CRC Failed");
                     myParentNode.AddChild(ellLayerNode);
                     //Payload
                     ellLayerNode = new Node(myParentNode, "Payload", "Payload", 9, myParentNode.Length - 9);
@@ -1278,7 +1278,7 @@ namespace Dradatia.MBusParser.Engine
             }
 
 
-            if (ellLayerNode.Length > 0 & bPayloadWasEncryptet == true)
+            if (ellLayerNode.Length > 0 & bPayloadValid == true)
             {
                 Action<Node> userDataNodeDissector = GetNextLayerDissector(ellLayerNode);
                 userDataNodeDissector(ellLayerNode);
@@ -1331,7 +1331,7 @@ namespace Dradatia.MBusParser.Engine
         private void DissectWmbusExtendedLinkLayerIV(Node myParentNode)
         {
             Node ellLayerNode;
-            var bPayloadWasEncryptet = false;
+            var bPayloadValid = false;
             myParentNode = NodeTelegram.CreateLayerNode(myParentNode, "ELL", "Extended Link Layer (Type IV)");
             var rawData = myParentNode.RawDataRelevant.ToArray();
 
@@ -1370,9 +1370,9 @@ namespace Dradatia.MBusParser.Engine
                 case ExtendedLinkLayerEncryption.NoEncryption:
                     //PayloadCRC-Field                	
                     var rawPayload = rawData.SubArray(15, myParentNode.Length - 15);
-                    bPayloadWasEncryptet = CheckEllPayloadCrc(rawPayload);
+                    bPayloadValid = CheckEllPayloadCrc(rawPayload);
                     ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 15, 2,
-                        bPayloadWasEncryptet ? "CRC OK" : "CRC Failed");
+                        bPayloadValid ? "CRC OK" : "CRC Failed");
                     myParentNode.AddChild(ellLayerNode);
                     //Payload
                     ellLayerNode = new Node(myParentNode, "Payload", "Payload", 17, myParentNode.Length - 17);
@@ -1389,11 +1389,11 @@ namespace Dradatia.MBusParser.Engine
 
                     ellLayerNode = new Node(myParentNode, "EncryptedPart", "EncryptedPart", 15, myParentNode.Length - 15);
                     myParentNode.AddChild(ellLayerNode);
-                    bPayloadWasEncryptet = TryDecryptNodeWithAesKeys(ellLayerNode, bytCounter0.ToArray());
+                    bPayloadValid = TryDecryptNodeWithAesKeys(ellLayerNode, bytCounter0.ToArray());
 
                     var parent = ellLayerNode;
                     //PayloadCRC-Field
-                    ellLayerNode = new Node(parent, "PayloadCRC", "PayloadCRC-field", 0, 2, bPayloadWasEncryptet ? "CRC OK" : "CRC Failed");
+                    ellLayerNode = new Node(parent, "PayloadCRC", "PayloadCRC-field", 0, 2, bPayloadValid ? "CRC OK" : "CRC Failed");
                     parent.AddChild(ellLayerNode);
 
                     //Payload
@@ -1410,9 +1410,9 @@ namespace Dradatia.MBusParser.Engine
                 default:
                     //PayloadCRC-Field                	
                     var rawPayload2 = rawData.SubArray(15, myParentNode.Length - 15);
-                    bPayloadWasEncryptet = CheckEllPayloadCrc(rawPayload2);
+                    bPayloadValid = CheckEllPayloadCrc(rawPayload2);
                     ellLayerNode = new Node(myParentNode, "ExtendedLinkLayer.PayloadCRC", "PayloadCRC-field", 15, 2,
-                        bPayloadWasEncryptet ? "CRC OK" : "CRC Failed");
+                        bPayloadValid ? "CRC OK" : "CRC Failed");
                     myParentNode.AddChild(ellLayerNode);
 
                     //Payload
@@ -1423,7 +1423,7 @@ namespace Dradatia.MBusParser.Engine
             }
 
 
-            if (ellLayerNode.Length > 0 & bPayloadWasEncryptet == true)
+            if (ellLayerNode.Length > 0 & bPayloadValid == true)
             {
                 Action<Node> userDataNodeDissector = GetNextLayerDissector(ellLayerNode);
                 userDataNodeDissector(ellLayerNode);

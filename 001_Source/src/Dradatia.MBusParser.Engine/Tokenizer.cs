@@ -266,8 +266,8 @@ namespace Dradatia.MBusParser.Engine
                     return true;
                 }
 
-                var valueNoOfBlocks = 2;
-                pos = startPos + data[startPos] + valueNoOfBlocks * (int)((data[startPos] + 6)/16 + 1); // position of last block CRC
+                var crcBytesPerBlock = 2;
+                pos = startPos + data[startPos] + crcBytesPerBlock * (int)((data[startPos] + 6)/16 + 1); // position of last block CRC
 
                 if (!(data.Length > pos)) return false;
 

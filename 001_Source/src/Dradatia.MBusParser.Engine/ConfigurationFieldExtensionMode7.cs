@@ -236,7 +236,7 @@ namespace Dradatia.MBusParser.Engine
         /// <returns>Hash value</returns>
         public static ushort Compute(IList<byte> buffer)
         {
-            return CalculateHash(InitializeTable(15717), 0, buffer, 0, buffer.Count);
+            return CalculateHash(InitializeTable(DefaultPolynomial), 0, buffer, 0, buffer.Count);
         }
 
 		/// <summary>
@@ -247,7 +247,7 @@ namespace Dradatia.MBusParser.Engine
 		/// <returns>Hash value</returns>
 		public static ushort Compute(UInt16 seed, IList<byte> buffer)
 		{
-			return CalculateHash(InitializeTable(15717), seed, buffer, 0, buffer.Count);
+			return CalculateHash(InitializeTable(DefaultPolynomial), seed, buffer, 0, buffer.Count);
 		}
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace Dradatia.MBusParser.Engine
 
         private ushort CalculateCrc(List<byte> dataBytes)
         {
-            return (ushort)~Crc16.Compute((ushort)0x3D65, ushort.MinValue, dataBytes);
+            return (ushort)~Crc16.Compute(Crc16.MBusPolynomial, ushort.MinValue, dataBytes);
         }
     }
 }

@@ -192,7 +192,7 @@ namespace Dradatia.MBusParser.Engine
             racFrameNode.AddChild(
                 new Node(racFrameNode, "Rac.CD", "Command", 3, 1, "Commandbyte", ((RacTelegramType)bytRawBytes[3]).ToString()));
 
-            var crcFailed = (Crc16.Compute(0x3D65, 0x0000, bytRawBytes) != 0);
+            var crcFailed = (Crc16.Compute(Crc16.MBusPolynomial, 0x0000, bytRawBytes) != 0);
             var crcNode = new Node(racFrameNode, "Rac.CRC", "CRC", bytRawBytes.Count - 2, 2, "Telegram CRC", $"CRC Check: {(crcFailed ? "Failed" : "OK")}");
             racFrameNode.AddChild(crcNode);
 
@@ -747,7 +747,7 @@ namespace Dradatia.MBusParser.Engine
 
             Node mySubLayerNode = new Node(linkLayerNode, "WMbus.Link.NextLayer", "WMbus.Link.NextLayer", 10, linkLayerNode.Length - 10);
 
-            if(Parameters.ExpectBlockCrc && (ushort)~Crc16.Compute(0x3D65, 0, linkLayerNode.RawDataRelevant.GetRange(0,10)) == (linkLayerNode.RawDataRelevant[10]<<8 ^ linkLayerNode.RawDataRelevant[11]))
+            if(Parameters.ExpectBlockCrc && (ushort)~Crc16.Compute(Crc16.MBusPolynomial, 0, linkLayerNode.RawDataRelevant.GetRange(0,10)) == (linkLayerNode.RawDataRelevant[10]<<8 ^ linkLayerNode.RawDataRelevant[11]))
             {
                 // block 1 is okay 
                 // check subsequent blocks if its the case
@@ -802,7 +802,7 @@ namespace Dradatia.MBusParser.Engine
             {
                 var posCrc = pos + blockSize;
 
-                var crc = (ushort)~Crc16.Compute(0x3D65, 0, userdata.GetRange(pos, blockSize));
+                var crc = (ushort)~Crc16.Compute(Crc16.MBusPolynomial, 0, userdata.GetRange(pos, blockSize));
                 var hasMatch = crc == ((userdata[posCrc] << 8) ^ (userdata[posCrc + 1]));
                 blockNr += 1;
                 success &= hasMatch;
@@ -1536,7 +1536,7 @@ namespace Dradatia.MBusParser.Engine
             var wholeBlock = bytDecryptedTelegram.SubArray(2, bytDecryptedTelegram.Length - 2);
             var data = new List<byte>(wholeBlock);
             data.AddRange(new[] { (byte)~bytDecryptedTelegram[1], (byte)~bytDecryptedTelegram[0] });
-            bool blnCrcFailed = Crc16.Compute(0x3D65, 0x0000, data) != 0;
+            bool blnCrcFailed = Crc16.Compute(Crc16.MBusPolynomial, 0x0000, data) != 0;
             return !blnCrcFailed;
         }
 

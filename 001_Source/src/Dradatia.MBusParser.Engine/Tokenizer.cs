@@ -301,7 +301,7 @@ namespace Dradatia.MBusParser.Engine
                 var pos = startPos + 255;
                 token = new Token(data, startPos, pos) {isValid = false};
 
-                ushort validationResult = Crc16.Compute(0x3d65, 0, token.Data);
+                ushort validationResult = Crc16.Compute(Crc16.MBusPolynomial, 0, token.Data);
             
                 token.isValid = (validationResult == 0);
 

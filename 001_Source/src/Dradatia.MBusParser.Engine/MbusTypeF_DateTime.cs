@@ -55,7 +55,7 @@ namespace Dradatia.MBusParser.Engine
                 StringBuilder strBuild = new StringBuilder();
                 Minute = myBytes[0] & EveryMinute;
                 Hour = myBytes[1] & EveryHour;
-                Day = myBytes[2] & EveryHour;
+                Day = myBytes[2] & DayMax;
                 Month = myBytes[3] & EveryMonth;
                 Year = ((myBytes[2] & 0b11100000) >> 5) | ((((myBytes[3] & 0b11110000) >> 4) << 3));
                 HundredYear = (myBytes[1] & 0b01100000) >> 5;
@@ -67,8 +67,8 @@ namespace Dradatia.MBusParser.Engine
 
                 if ((Minute < MinuteMin || Minute > MinuteMax) && Minute != EveryMinute) Error = MbusTypeError.DecodeError;
                 if ((Hour < HourMin || Hour > HourMax) && Hour != EveryHour) Error = MbusTypeError.DecodeError;
-                if ((Day < 1 || Day > 31) && Day != 0) Error = MbusTypeError.DecodeError;
-                if ((Month < 1 || Month > 12) && Month != EveryMonth) Error = MbusTypeError.DecodeError;
+                if ((Day < DayMin || Day > DayMax) && Day != EveryDay) Error = MbusTypeError.DecodeError;
+                if ((Month < MonthMin || Month > MonthMax) && Month != EveryMonth) Error = MbusTypeError.DecodeError;
                 if ((Year < YearMin || Year > YearMax) && Year != EveryYear) Error = MbusTypeError.DecodeError;
                 if ((HundredYear < HundredYearMin || HundredYear > HundredYearMax)) Error = MbusTypeError.DecodeError;
 
@@ -77,7 +77,7 @@ namespace Dradatia.MBusParser.Engine
                     strBuild.AppendFormat("Invalid: ");
                     Error = MbusTypeError.InvalidError;
                 }
-                strBuild.AppendFormat("{0}.{1}.{2} {3}:{4}", Day != 0 ? Day.ToString("00") : "--",
+                strBuild.AppendFormat("{0}.{1}.{2} {3}:{4}", Day != EveryDay ? Day.ToString("00") : "--",
                     Month != EveryMonth ? Month.ToString("00") : "--",
                     Year != EveryYear ? ThisYear.ToString("0000") : "----",
                     Hour != EveryHour ? Hour.ToString("00") : "--",
@@ -141,7 +141,7 @@ namespace Dradatia.MBusParser.Engine
             byte ushHundredYear = (byte)HundredYear;
             newBytes[0] = (byte)((ushMinute) & EveryMinute);
             newBytes[1] = (byte)((((ushHundredYear & 0x03) << 5) & 0x60) | (ushHour & EveryHour));
-            newBytes[2] = (byte)((((ushYear & 0x07) << 5) & 0xE0) | ((ushDay & EveryHour)));
+            newBytes[2] = (byte)((((ushYear & 0x07) << 5) & 0xE0) | ((ushDay & DayMax)));
             newBytes[3] = (byte)(((ushYear & 0x78) << 1) | (ushMonth & EveryMonth));
             Bytes = newBytes;
             Value = dateTime;

@@ -42,11 +42,11 @@ namespace Dradatia.MBusParser.Engine
                 Month = myBytes[1] & EveryMonth;
                 Year2Digit = ((myBytes[0] & 0b11100000) >> 5) | ((((myBytes[1] & 0b11110000) >> 4) << 3));
                 Year = YearMin + Year2Digit;
-                if ((Day < DayMin || Day > DayMax) && Day != 0) Error = MbusTypeError.DecodeError;
+                if ((Day < DayMin || Day > DayMax) && Day != EveryDay) Error = MbusTypeError.DecodeError;
                 if ((Month < MonthMin || Month > MonthMax) && Month != EveryMonth) Error = MbusTypeError.DecodeError;
                 if ((Year < YearMin || Year > YearMax) && Year2Digit != EveryYear) Error = MbusTypeError.DecodeError;
 
-                ValueAsString = string.Format("{0}.{1}.{2}", (Day != 0 ? Day.ToString("00") : "--"),
+                ValueAsString = string.Format("{0}.{1}.{2}", (Day != EveryDay ? Day.ToString("00") : "--"),
                     (Month != EveryMonth ? Month.ToString("00") : "--"), (Year2Digit != EveryYear ? Year.ToString("0000") : "----"));
 
                 if (Error == MbusTypeError.NoValue)

@@ -111,12 +111,12 @@ namespace Dradatia.MBusParser.Engine
                     Error = MbusTypeError.InvalidError;
                 }
                 strBuild.AppendFormat("{0} {1}.{2}.{3} {4}:{5}:{6}", WeekDay.ToString(),
-                    Day != 0 ? Day.ToString("00") : "--",
+                    Day != EveryDay ? Day.ToString("00") : "--",
                     Month != EveryMonth ? Month.ToString("00") : "--",
                     Year != EveryYear ? (Year + 2000).ToString("0000") : "----",
                     Hour != EveryHour ? Hour.ToString("00") : "--",
                     Minute != EveryMinute ? Minute.ToString("00") : "--",
-                    Second != EveryMinute ? Second.ToString("00") : "--");
+                    Second != EverySecond ? Second.ToString("00") : "--");
 
                 if (SU > 0)
                     strBuild.AppendFormat(", Daylight Savings ({0}{1} hours)", ((int)DSTdeviationSign) == (int)enuDSTdeviationSign.Negative ? "-" : "+", DSTdeviationHours);
@@ -136,7 +136,7 @@ namespace Dradatia.MBusParser.Engine
                     {
                         Value = new DateTime(Year != EveryYear ? Year + 2000 : 1, Month != EveryMonth ? Month : 1,
                                               Day != EveryDay ? Day : 1, Hour != EveryHour ? Hour : 0,
-                                              Minute != EveryMinute ? Minute : 0, Second != EveryMinute ? Second : 0);
+                                              Minute != EveryMinute ? Minute : 0, Second != EverySecond ? Second : 0);
                     }
                     catch (ArgumentOutOfRangeException)
                     {

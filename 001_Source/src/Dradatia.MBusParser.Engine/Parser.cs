@@ -1594,7 +1594,7 @@ namespace Dradatia.MBusParser.Engine
             public bool MessageLengthPresent => (Bitfield & AflFclBitfield.MessageLengthPresent) != 0;
             public bool MessageControlPresent => (Bitfield & AflFclBitfield.MessageControlPresent) != 0;
             public bool MoreFragments => (Bitfield & AflFclBitfield.MoreFragments) != 0;
-            public byte FragmentId => (byte)((ushort)Bitfield & 0xFF);
+            public byte FragmentId => (byte)((ushort)Bitfield & (ushort)AflFclBitfield.Fid);
 
             public AflFclBitfield Bitfield { get; }
 
@@ -1634,7 +1634,7 @@ namespace Dradatia.MBusParser.Engine
             public bool MessageLengthInMessagePresent => (Bitfield & AflMclBitfield.MessageLengthInMessagePresent) != 0;
             public bool MessageCounterInMessagePresent => (Bitfield & AflMclBitfield.MessageCounterInMessagePresent) != 0;
             public bool Reserved4 => (Bitfield & AflMclBitfield.Reserved4) != 0;
-            public AflMclAtAto AuthenticationTypeWithOptions => (AflMclAtAto)((byte)Bitfield & 0xF);
+            public AflMclAtAto AuthenticationTypeWithOptions => (AflMclAtAto)((byte)Bitfield & (byte)AflMclBitfield.AuthenticationTypeWithOptions);
 
             public string Reserved7BitDescription => ExtensionsString.ToStringBitDescription("RES7", (byte)Bitfield, (byte)AflMclBitfield.Reserved7);
             public string MessageLengthInMessagePresentBitDescription => ExtensionsString.ToStringBitDescription("MLMP", (byte)Bitfield, (byte)AflMclBitfield.MessageLengthInMessagePresent);

@@ -96,9 +96,8 @@ namespace Dradatia.MBusParser.Engine.Extensions.Array
             if (length > 255) throw new Exception(string.Format("{0} is not a valid amount of bytes. M-bus Frames allow a maximum of 256 bytes.", length.ToString()));
 
             byte l = (byte)length;
-            byte l7 = l;
             IEnumerable<byte> bytes = userDataBytes.MbusAppendChecksumAndEndbyte();
-            return new byte[] { 104, l, l7, 104 }.Concat(bytes).ToArray();
+            return new byte[] { 104, l, l, 104 }.Concat(bytes).ToArray();
         }
 
         /// <summary>

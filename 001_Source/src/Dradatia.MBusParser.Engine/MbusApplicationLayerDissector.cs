@@ -177,11 +177,11 @@ namespace Dradatia.MBusParser.Engine
                         myRecord.SizeOfDib++;
                     }
 
-                    switch ((DifDataField)((int)dib & 0x0f))
+                    switch ((DifDataField)(dib & 0x0f))
                     {
                         case DifDataField.SpecialFunctions:
                             // check for possible ManufacturerSpecific
-                            switch ((DifSpecialFunction)((int)dib >> 4))
+                            switch ((DifSpecialFunction)(dib >> 4))
                             {
                                 case DifSpecialFunction.ManufacturerSpecificData:
                                     myRecordNode.Interpreted = Language.DIFSpecialFunctionsManufacturerSpecificData;
@@ -520,7 +520,7 @@ namespace Dradatia.MBusParser.Engine
 
                         case 0x7E: //ANY VIF
                         case 0xFE: //ANY VIF
-                            myRecord.Vif = VifCodes.GetVifFromTable((byte)myContext.DataBytes[myContext.CurrentBytePos]);
+                            myRecord.Vif = VifCodes.GetVifFromTable(myContext.DataBytes[myContext.CurrentBytePos]);
 
                             CreateVibNode(myRecordNode, myRecord, null);
                             myRecordNode.Remark = new NodeRemark(NodeRemark.NodeRemarkLevel.Warning, "Usage of AnyVIF is not defined in slave to master direction.");
@@ -538,7 +538,7 @@ namespace Dradatia.MBusParser.Engine
                             return myContext.Transitions[StateTransition.ConsumeData];
 
                         default: // normal Vif in Table
-                            myRecord.Vif = VifCodes.GetVifFromTable((byte)myContext.DataBytes[myContext.CurrentBytePos]);
+                            myRecord.Vif = VifCodes.GetVifFromTable(myContext.DataBytes[myContext.CurrentBytePos]);
                             myContext.CurrentBytePos++;
                             break;
                     }
@@ -578,7 +578,7 @@ namespace Dradatia.MBusParser.Engine
                                 break;
 
                             default: // other VIFE's are one byte
-                                myRecord.VifCombinables.Add(VifCodes.GetVifFromTableCombinables((byte)chk));
+                                myRecord.VifCombinables.Add(VifCodes.GetVifFromTableCombinables(chk));
                                 myContext.CurrentBytePos++;
                                 break;
                         }

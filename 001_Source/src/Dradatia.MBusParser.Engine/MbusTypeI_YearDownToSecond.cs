@@ -119,7 +119,7 @@ namespace Dradatia.MBusParser.Engine
                     Second != EverySecond ? Second.ToString("00") : "--");
 
                 if (SU > 0)
-                    strBuild.AppendFormat(", Daylight Savings ({0}{1} hours)", ((int)DSTdeviationSign) == (int)enuDSTdeviationSign.Negative ? "-" : "+", DSTdeviationHours);
+                    strBuild.AppendFormat(", Daylight Savings ({0}{1} hours)", DSTdeviationSign == enuDSTdeviationSign.Negative ? "-" : "+", DSTdeviationHours);
                 if (Week != 0)
                     strBuild.AppendFormat(", Week {0}", Week);
                 if (LeapYear == enuLeapYear.LeapYear)

@@ -140,9 +140,9 @@ namespace Dradatia.MBusParser.Engine
             }
 
             // Timestamp
-            uint millis256 = ((uint)(BitConverter.ToUInt32(new byte[] { rootNode.RawDataRelevant[0], rootNode.RawDataRelevant[1], rootNode.RawDataRelevant[2], 0x00 }, 0)) * 256);
+            uint millis256 = (BitConverter.ToUInt32(new byte[] { rootNode.RawDataRelevant[0], rootNode.RawDataRelevant[1], rootNode.RawDataRelevant[2], 0x00 }, 0) * 256);
             
-            float timeStamp = ((float)millis256) / 512.0f;
+            float timeStamp = millis256 / 512.0f;
 
             rootNode.AddChild(new Node(rootNode, rootNode.NodeId + ".Timestamp", "Timestamp", 0, 3, "Timestamp", $"{timeStamp} seconds"));
 
@@ -1220,7 +1220,7 @@ namespace Dradatia.MBusParser.Engine
             DissectWmbusExtendedLinkLayerSNfield(ellLayerNode);
             myParentNode.AddChild(ellLayerNode);
 
-            ExtendedLinkLayerEncryption encrypt = (ExtendedLinkLayerEncryption)((byte)((ellLayerNode.RawDataRelevant[3] & 0b_1110_0000) >> 5));
+            ExtendedLinkLayerEncryption encrypt = (ExtendedLinkLayerEncryption)((ellLayerNode.RawDataRelevant[3] & 0b_1110_0000) >> 5);
 
             switch (encrypt)
             {
@@ -1363,7 +1363,7 @@ namespace Dradatia.MBusParser.Engine
             DissectWmbusExtendedLinkLayerSNfield(ellLayerNode);
             myParentNode.AddChild(ellLayerNode);
 
-            ExtendedLinkLayerEncryption encrypt = (ExtendedLinkLayerEncryption)((byte)((ellLayerNode.RawDataRelevant[3] & 0b_1110_0000) >> 5));
+            ExtendedLinkLayerEncryption encrypt = (ExtendedLinkLayerEncryption)((ellLayerNode.RawDataRelevant[3] & 0b_1110_0000) >> 5);
 
             switch (encrypt)
             {
@@ -1476,7 +1476,7 @@ namespace Dradatia.MBusParser.Engine
             }
 
             var bytSNfieldRaw = myParentNode.RawDataRelevant.ToArray();
-            var encrt = ((ExtendedLinkLayerEncryption)(byte)((bytSNfieldRaw[3] & 0b_1110_0000) >> 5)).ToStringTranslated();
+            var encrt = ((ExtendedLinkLayerEncryption)((bytSNfieldRaw[3] & 0b_1110_0000) >> 5)).ToStringTranslated();
             Node subFieldNode;
 
             subFieldNode = new Node(myParentNode, myParentNode.NodeId + ".ENCfield", "ENC-field", 0, 4, "Encryption Subfield", ExtensionsString.ToStringBitDescription(encrt, bytSNfieldRaw, new byte[] { 0x00, 0x00, 0x00, 0b_1110_0000 }), 1);

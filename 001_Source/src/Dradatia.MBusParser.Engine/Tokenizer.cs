@@ -78,13 +78,13 @@ namespace Dradatia.MBusParser.Engine
                     return false;
                 if (data[startPos + 1] != data[startPos + 2])
                     return getInvalidTokenMbus(data, startPos, ref token);
-                if (data[startPos + 3] != (byte)104)
+                if (data[startPos + 3] != 104)
                     return getInvalidTokenMbus(data, startPos, ref token);
 
                 pos = startPos + data[startPos + 1] + 5;
                 if (data.Length <= pos)
                     return false;
-                if (data[pos] != (byte)22)
+                if (data[pos] != 22)
                     return getInvalidTokenMbus(data, startPos, ref token);
 
                 token = new Token(data, startPos, pos + 1) {isValid = true};
@@ -132,7 +132,7 @@ namespace Dradatia.MBusParser.Engine
                 pos = startPos + 1 + data[startPos + 2] + 2;
                 if (data.Length <= pos)
                     return false;
-                if (data.Length > pos + 1 && data[pos + 1] != (byte) 255)
+                if (data.Length > pos + 1 && data[pos + 1] != 255)
                 {
                     pos = data.GetOccurance((byte) 255, startPos + 1);
                     if (pos > startPos)
@@ -175,7 +175,7 @@ namespace Dradatia.MBusParser.Engine
                 pos = startPos + data[startPos + 1] + 2;
                 if (data.Length <= pos)
                     return false;
-                if (data[pos] != (byte)22)
+                if (data[pos] != 22)
                 {
                     pos = data.GetOccurance((byte)104, startPos + 1);
                     if (pos > startPos)
@@ -267,7 +267,7 @@ namespace Dradatia.MBusParser.Engine
                 }
 
                 var crcBytesPerBlock = 2;
-                pos = startPos + data[startPos] + crcBytesPerBlock * (int)((data[startPos] + 6)/16 + 1); // position of last block CRC
+                pos = startPos + data[startPos] + crcBytesPerBlock * ((data[startPos] + 6)/16 + 1); // position of last block CRC
 
                 if (!(data.Length > pos)) return false;
 

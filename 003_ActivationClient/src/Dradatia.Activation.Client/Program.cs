@@ -11,8 +11,8 @@ namespace Dradatia.Activation.Client {
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 
-            var r = new ActivationClientControl();
-            r.Run();
+            var control = new ActivationClientControl();
+            control.Run();
 		}
     }
 }

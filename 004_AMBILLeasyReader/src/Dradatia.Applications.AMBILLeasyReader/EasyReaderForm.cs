@@ -135,19 +135,19 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
 			lblConfiguration.DataBindings.Add("Text", model, "AppSettingsInfo");
 
-			var bindingStartButtonVisible = new Binding("Visible", model, "ReceiverEnabled");
-			bindingStartButtonVisible.Format += delegate (object sender, ConvertEventArgs args)
+			var bindingStopButtonVisible = new Binding("Visible", model, "ReceiverEnabled");
+			bindingStopButtonVisible.Format += delegate (object sender, ConvertEventArgs args)
 			{
 				args.Value = args.Value is bool && (bool)args.Value;
 			};
-			btnStopReadout.DataBindings.Add(bindingStartButtonVisible);
+			btnStopReadout.DataBindings.Add(bindingStopButtonVisible);
 
-			var bindingQuitButtonVisible = new Binding("Visible", model, "ReceiverEnabled");
-			bindingQuitButtonVisible.Format += delegate (object sender, ConvertEventArgs args)
+			var bindingStartButtonVisible = new Binding("Visible", model, "ReceiverEnabled");
+			bindingStartButtonVisible.Format += delegate (object sender, ConvertEventArgs args)
 			{
 				args.Value = args.Value is bool && !(bool)args.Value;
 			};
-			btnStartReadout.DataBindings.Add(bindingQuitButtonVisible);
+			btnStartReadout.DataBindings.Add(bindingStartButtonVisible);
 
 
 			var bindingSettingsEnabled = new Binding("Enabled", model, "ReceiverEnabled");

@@ -62,13 +62,13 @@ namespace Dradatia.Applications.AMBILLeasyReader
 			{
 				AppModel.ReceiverChanged -= AppModel_ReceiverChanged;
 				AppModel.MeterDataReceived -= AppModel_MeterDataReceived;
-				AppModel.ReceiverNotFound -= AppModel_ReceiverNotFOund;
+				AppModel.ReceiverNotFound -= AppModel_ReceiverNotFound;
 				dgvMeters.DataSource = null;
 			}
 
 			model.ReceiverChanged += AppModel_ReceiverChanged;
 			model.MeterDataReceived += AppModel_MeterDataReceived;
-			model.ReceiverNotFound += AppModel_ReceiverNotFOund;
+			model.ReceiverNotFound += AppModel_ReceiverNotFound;
 
 			Text = Language.ApplicationName + " " + model.AppVersion;
 			dgvMeters.DataSource = model.MbusList;
@@ -223,9 +223,9 @@ namespace Dradatia.Applications.AMBILLeasyReader
 				foreach (DataGridViewColumn column in dgvMeters.Columns) // Mono sizes AllCells columns to their headers only
 					column.Width = Math.Max(column.Width, Math.Max(row.Cells[column.Index].PreferredSize.Width, column.HeaderCell.PreferredSize.Width));
 			}
-			catch (Exception eofrng)
+			catch (Exception ex)
 			{
-				AppModel.Log.Error("Error while updating DataGridViewCells.", eofrng);
+				AppModel.Log.Error("Error while updating DataGridViewCells.", ex);
 			}
 		}
 
@@ -314,7 +314,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
 		/// <summary>
 		/// Gets triggered when AppModel detects no receiver; asks the user to retry or to cancel.
 		/// </summary>
-		private void AppModel_ReceiverNotFOund(object sender, System.ComponentModel.CancelEventArgs e)
+		private void AppModel_ReceiverNotFound(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			DialogResult result = MessageBox.Show(Language.MessageNoReceiverFound, Language.Warning, MessageBoxButtons.RetryCancel,
 				MessageBoxIcon.Exclamation,	MessageBoxDefaultButton.Button1);

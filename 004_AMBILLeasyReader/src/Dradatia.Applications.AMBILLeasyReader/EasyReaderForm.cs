@@ -1,4 +1,3 @@
-using Dradatia.Interfaces.Mbus.Com;
 using Dradatia.Logging;
 using Dradatia.MBusParser.Engine.Receiver;
 using System;
@@ -323,9 +322,9 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
 		private void AppModel_ReceiverChanged(object sender, ReceiverEventArgs e)
 		{
-			if ((e.OldReceiver != null && e.NewReceiver != null)) AppModel.Log.Info("Receiver changed from {0} to {1}", ((CommChannelParametersBase)e.OldReceiver.Parameters.CommChannelParameters).Channel, ((CommChannelParametersBase)e.NewReceiver.Parameters.CommChannelParameters).Channel);
-			else if (e.OldReceiver != null) AppModel.Log.Info("Receiver {0} destroyed.", ((CommChannelParametersBase)e.OldReceiver.Parameters.CommChannelParameters).Channel);
-			else if (e.NewReceiver != null) AppModel.Log.Info("Receiver {0} created", ((CommChannelParametersBase)e.NewReceiver.Parameters.CommChannelParameters).Channel);
+			if ((e.OldReceiver != null && e.NewReceiver != null)) AppModel.Log.Info("Receiver changed from {0} to {1}", e.OldReceiver.Parameters.CommChannelParameters.Channel, e.NewReceiver.Parameters.CommChannelParameters.Channel);
+			else if (e.OldReceiver != null) AppModel.Log.Info("Receiver {0} destroyed.", e.OldReceiver.Parameters.CommChannelParameters.Channel);
+			else if (e.NewReceiver != null) AppModel.Log.Info("Receiver {0} created", e.NewReceiver.Parameters.CommChannelParameters.Channel);
 			else AppModel.Log.Info("No Receiver change... strange!");
 
 			if (e.OldReceiver != null) e.OldReceiver.ReceiverStateChanging -= Receiver_ReceiverStateChanging;

@@ -422,7 +422,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
 			{
 				AppModel?.Log?.Debug("ACTION: Reporting Error when saving meters: {0}", ex);
 				Task.Run(() => new System.Media.SoundPlayer(Properties.Resources.Block).PlaySync());
-				var result = MessageBox.Show($"{Language.ErrorWhenSavingMeters}\r\n\r\n{ex.Message}", Language.Error, MessageBoxButtons.OK);
+				MessageBox.Show($"{Language.ErrorWhenSavingMeters}\r\n\r\n{ex.Message}", Language.Error, MessageBoxButtons.OK);
 			}
 			return false;
 			

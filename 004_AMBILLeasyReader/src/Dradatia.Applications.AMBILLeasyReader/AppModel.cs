@@ -325,10 +325,10 @@ namespace Dradatia.Applications.AMBILLeasyReader
                 {
                     foreach (ListViewItemMbus item in MbusList.OriginalList.Where(t => t.Status == ListViewItemMbus.enuStatus.EnterKey))
                     {
-                        Node e = this.Parser.WmbusDissector.Dissect(item.Telegram.FrameRaw.ToByteArray());
-                        NodeTelegram t = (NodeTelegram)e;
-                        ListViewItemMbus l = new ListViewItemMbus((MbusTelegram)t.MbusData);
-                        item.SetData(l);
+                        Node node = this.Parser.WmbusDissector.Dissect(item.Telegram.FrameRaw.ToByteArray());
+                        NodeTelegram nodeTelegram = (NodeTelegram)node;
+                        ListViewItemMbus updatedItem = new ListViewItemMbus((MbusTelegram)nodeTelegram.MbusData);
+                        item.SetData(updatedItem);
                     }
                 };
                 
@@ -478,8 +478,8 @@ namespace Dradatia.Applications.AMBILLeasyReader
         {
             if (mySettings.DetectMode == AppSettingsDetectMode.Automatic)
             {
-                ReceiverInformation pointer = ReceiverDetector.ScanAndProposeReceiver(Log);
-                while (pointer == null)
+                ReceiverInformation proposedReceiver = ReceiverDetector.ScanAndProposeReceiver(Log);
+                while (proposedReceiver == null)
                 {
                     // Receiver not found.
                     System.ComponentModel.CancelEventArgs e = new CancelEventArgs();
@@ -491,11 +491,11 @@ namespace Dradatia.Applications.AMBILLeasyReader
                     }
 
                     // User wants to retry detection.
-                    pointer = ReceiverDetector.ScanAndProposeReceiver(Log);
+                    proposedReceiver = ReceiverDetector.ScanAndProposeReceiver(Log);
                 }
                 
                 // User has a receiver, now use it.
-                mySettings.ReceiverInformation = (ReceiverInformation)pointer;
+                mySettings.ReceiverInformation = (ReceiverInformation)proposedReceiver;
             }
 
             ResetReceiver((ReceiverType)mySettings.ReceiverDevice, mySettings.ReceiverPort);
@@ -642,14 +642,14 @@ namespace Dradatia.Applications.AMBILLeasyReader
                 HasNewData = false;
                 using (FileStream fs = File.Open(strPath, FileMode.Open, FileAccess.Read))
                 {
-                    using (StreamReader m_streamWriter = new StreamReader(fs, Encoding.Default))
+                    using (StreamReader m_streamReader = new StreamReader(fs, Encoding.Default))
                     {
-                        while (!m_streamWriter.EndOfStream)
+                        while (!m_streamReader.EndOfStream)
                         {
                             zeile++;
                             try
                             {
-                                string line = m_streamWriter.ReadLine();
+                                string line = m_streamReader.ReadLine();
                                 line = line.Replace('\t', ';');
                                 string[] fields = line.Split(';');
                                 if (fields[0].Trim().Length >= 1)

@@ -327,7 +327,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
                     {
                         Node node = this.Parser.WmbusDissector.Dissect(item.Telegram.FrameRaw.ToByteArray());
                         NodeTelegram nodeTelegram = (NodeTelegram)node;
-                        ListViewItemMbus updatedItem = new ListViewItemMbus((MbusTelegram)nodeTelegram.MbusData);
+                        ListViewItemMbus updatedItem = new ListViewItemMbus(nodeTelegram.MbusData);
                         item.SetData(updatedItem);
                     }
                 };
@@ -495,7 +495,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
                 }
                 
                 // User has a receiver, now use it.
-                mySettings.ReceiverInformation = (ReceiverInformation)proposedReceiver;
+                mySettings.ReceiverInformation = proposedReceiver;
             }
 
             ResetReceiver((ReceiverType)mySettings.ReceiverDevice, mySettings.ReceiverPort);

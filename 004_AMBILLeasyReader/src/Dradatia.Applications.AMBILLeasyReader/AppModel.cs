@@ -187,7 +187,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
             get
             {
                 string result;
-                if (this.AppSettings.DetectMode == 0 && this.AppSettings.ReceiverPort == String.Empty)
+                if (this.AppSettings.DetectMode == AppSettingsDetectMode.Automatic && this.AppSettings.ReceiverPort == String.Empty)
                     result = Language.AutoSelect + " (" + Language.NotFound + ")";
                 else if (this.AppSettings.DetectMode == AppSettingsDetectMode.Automatic)
                     result = Language.AutoSelect + " (" + ((ReceiverType)this.AppSettings.ReceiverDevice).ToStringTranslated() + " - " + this.AppSettings.ReceiverPort + ")";

@@ -221,14 +221,14 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
         private static AppSettings DeserializeFromFile(string strPath, string keyPassword, ILog log)
         {
-            XmlSerializer computerInfoSerializer = null;
+            XmlSerializer settingsSerializer = null;
             StreamReader streamReader = null;
             AppSettings mySettings = null;
             try
             {
-                computerInfoSerializer = new XmlSerializer(typeof(AppSettings));
+                settingsSerializer = new XmlSerializer(typeof(AppSettings));
                 streamReader = new StreamReader(strPath, Encoding.GetEncoding("iso-8859-1"));
-                mySettings = (AppSettings)computerInfoSerializer.Deserialize(streamReader);
+                mySettings = (AppSettings)settingsSerializer.Deserialize(streamReader);
                 mySettings.Log = log;
                 TelegramKeyTable aesKeyTable = TelegramKeyTable.CreateKeyTableWithDefaultAesKeys();
                 if (TelegramKeyTable.Deserialize(Convert.FromBase64String(mySettings.AesKeys ?? string.Empty), out TelegramKeyTable loadedAesKeyTable, keyPassword))
@@ -257,7 +257,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
             }
             finally
             {
-                computerInfoSerializer = null;
+                settingsSerializer = null;
                 streamReader?.Dispose();
                 GC.Collect();
                 if (mySettings != null)

@@ -204,8 +204,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
             PriosKeys = Convert.ToBase64String(PriosKeyTable.Serialize(keyPassword).ToArray());
             var sw = new System.IO.StringWriter();
             serializer.Serialize(sw, this);
-            string returnValue = sw.ToString();
-            return returnValue;
+            return sw.ToString();
         }
         private void SerializeToFile(string path, string keyPassword)
         {

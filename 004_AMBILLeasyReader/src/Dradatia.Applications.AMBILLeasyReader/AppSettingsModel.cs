@@ -66,14 +66,14 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
         private void SyncReceivers(System.Collections.Generic.List<ReceiverInformation> myReceivers)
         {
-            System.Collections.Generic.List<ReceiverInformation> removedX = new System.Collections.Generic.List<ReceiverInformation>();
+            System.Collections.Generic.List<ReceiverInformation> removedReceivers = new System.Collections.Generic.List<ReceiverInformation>();
             foreach (var r in Receivers)
             {
                 if (!myReceivers.Contains(r))
-                    removedX.Add(r);
+                    removedReceivers.Add(r);
             }
 
-            foreach (var r in removedX)
+            foreach (var r in removedReceivers)
             {
                 if (Settings.ReceiverInformation == r)
                     Receivers[Receivers.IndexOf(r)].Comment = Language.NotFound;
@@ -86,10 +86,10 @@ namespace Dradatia.Applications.AMBILLeasyReader
         {
             if (!Receivers.Contains(ri))
             {
-                AlphanumComparatorFast fnc = new AlphanumComparatorFast();
+                AlphanumComparatorFast comparer = new AlphanumComparatorFast();
                 for (int i = 0; i < Receivers.Count; i++)
                 {
-                    if (fnc.Compare(ri.Channel, Receivers[i].Channel) < 0)
+                    if (comparer.Compare(ri.Channel, Receivers[i].Channel) < 0)
                     {
                         Receivers.Insert(i, ri);
                         break;

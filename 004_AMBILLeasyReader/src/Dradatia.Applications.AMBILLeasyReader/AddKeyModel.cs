@@ -36,12 +36,12 @@ namespace Dradatia.Applications.AMBILLeasyReader
         private static string CleanKey(string value)
         {
             // Convert to only valid hex characters.
-            var s = Regex.Replace(value, @"[^a-fA-F0-9]+", "", RegexOptions.Compiled);
+            var hexKey = Regex.Replace(value, @"[^a-fA-F0-9]+", "", RegexOptions.Compiled);
 
             // If the string is longer than 32, cut it off.
-            if (s.Length > 32) s = s.Substring(0, 32);
+            if (hexKey.Length > 32) hexKey = hexKey.Substring(0, 32);
 
-            return s;
+            return hexKey;
         }
 
         private Dradatia.MBusParser.Engine.TelegramKey Key { get; set; }
@@ -55,10 +55,10 @@ namespace Dradatia.Applications.AMBILLeasyReader
             {
                 SetField(ref _TelegramKeyName, value);
 
-                var c = CheckKey(TelegramKeyValue, value);
-                CurrentKeyCheck = c;
-                ValidationInfo = c.ValidationInfo;
-                Valid = c.Valid;
+                var keyCheck = CheckKey(TelegramKeyValue, value);
+                CurrentKeyCheck = keyCheck;
+                ValidationInfo = keyCheck.ValidationInfo;
+                Valid = keyCheck.Valid;
             }
         }
 
@@ -71,13 +71,13 @@ namespace Dradatia.Applications.AMBILLeasyReader
             get => _TelegramKeyValue;
             set
             {
-                var cv = CleanKey(value);
-                SetField(ref _TelegramKeyValue, cv);
+                var cleanedKey = CleanKey(value);
+                SetField(ref _TelegramKeyValue, cleanedKey);
 
-                var c = CheckKey(cv, TelegramKeyName);
-                    CurrentKeyCheck = c;
-                ValidationInfo = c.ValidationInfo;
-                Valid = c.Valid;
+                var keyCheck = CheckKey(cleanedKey, TelegramKeyName);
+                    CurrentKeyCheck = keyCheck;
+                ValidationInfo = keyCheck.ValidationInfo;
+                Valid = keyCheck.Valid;
             }
         }
 
@@ -124,10 +124,10 @@ namespace Dradatia.Applications.AMBILLeasyReader
             else
                 try
                 {
-                    var k = new Dradatia.MBusParser.Engine.TelegramKey(keyValue.ToByteArray())
+                    var key = new Dradatia.MBusParser.Engine.TelegramKey(keyValue.ToByteArray())
                         {Name = keyName};
 
-                    if (AppModel.AppSettings.AesKeyTable.Keys.Contains(k))
+                    if (AppModel.AppSettings.AesKeyTable.Keys.Contains(key))
                     {
                         validationInfo.AppendLine(Language.AddKeyKeyAlreadyExistsError);
                         result = new KeyCheck(false, validationInfo.ToString(), 0, 0);
@@ -139,20 +139,20 @@ namespace Dradatia.Applications.AMBILLeasyReader
                             i.Status == ListViewItemMbus.enuStatus.EnterKey)
                         .Select(i => i.Telegram.FrameRaw.ToByteArray()); // raw frames, which cannot be decrypted with any other, existing key
 
-                    var encryptedFramesIndex = 0;
+                    var encryptedFramesCount = 0;
                     var successfulyDecryptedFrames = 0;
                     Dradatia.MBusParser.Engine.Parser parser;
-                    switch (k.Type)
+                    switch (key.Type)
                     {
                         case TelegramKeyType.Prios:
                             parser = new Dradatia.MBusParser.Engine.Parser(new ParserParameters(new Dradatia.Logging.DummyLog(),
                                 new TelegramKeyTable(),
-                                new TelegramKeyTable(new[] {k}),
+                                new TelegramKeyTable(new[] {key}),
                                 AppModel.Parser.Parameters.FormatFrameTable, null));
                             break;
                         case TelegramKeyType.Aes128:
                             parser = new Dradatia.MBusParser.Engine.Parser(new ParserParameters(new Dradatia.Logging.DummyLog(),
-                                new TelegramKeyTable(new[] {k}),
+                                new TelegramKeyTable(new[] {key}),
                                 new TelegramKeyTable(),
                                 AppModel.Parser.Parameters.FormatFrameTable, null));
                             break;
@@ -162,15 +162,15 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
                     foreach (var framesRaw in encryptedFrames)
                     {
-                        encryptedFramesIndex++;
-                        var d = parser.WmbusDissector.Dissect(framesRaw);
-                        if (!((NodeTelegram)d).MbusData.Encrypted)
+                        encryptedFramesCount++;
+                        var node = parser.WmbusDissector.Dissect(framesRaw);
+                        if (!((NodeTelegram)node).MbusData.Encrypted)
                         {
                             successfulyDecryptedFrames++;
                         }
                     }
 
-                    var remainingEncryptedFrames = encryptedFramesIndex - successfulyDecryptedFrames;
+                    var remainingEncryptedFrames = encryptedFramesCount - successfulyDecryptedFrames;
                     var successText = successfulyDecryptedFrames == 1
                         ? string.Format(Language.AddKeyResultDecryptTextSingular, successfulyDecryptedFrames)
                         : string.Format(Language.AddKeyResultDecryptTextPlural, successfulyDecryptedFrames);
@@ -179,7 +179,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
                         : string.Format(Language.AddKeyResultRemainingTextPlural, remainingEncryptedFrames);
                     validationInfo.AppendLine($"{successText} {unsuccessText}");
                     result = new KeyCheck(true, validationInfo.ToString(), successfulyDecryptedFrames,
-                        encryptedFramesIndex);
+                        encryptedFramesCount);
                 }
                 catch (Exception ex)
                 {
@@ -198,17 +198,17 @@ namespace Dradatia.Applications.AMBILLeasyReader
 
         public void AddKey(string keyName, string keyValue)
         {
-            var k = new Dradatia.MBusParser.Engine.TelegramKey(keyName, keyValue.ToByteArray());
-            switch (k.Type)
+            var key = new Dradatia.MBusParser.Engine.TelegramKey(keyName, keyValue.ToByteArray());
+            switch (key.Type)
             {
                 case TelegramKeyType.Prios:
-                    AppModel.AppSettings.PriosKeyTable.AddKey(k);
+                    AppModel.AppSettings.PriosKeyTable.AddKey(key);
                     break;
                 case TelegramKeyType.Aes128:
-                    AppModel.AppSettings.AesKeyTable.AddKey(k);
+                    AppModel.AppSettings.AesKeyTable.AddKey(key);
                     break;
                 default:
-                    throw new ArgumentOutOfRangeException($"Cannot add keys with length of '{k.Key.Length}' bytes.");
+                    throw new ArgumentOutOfRangeException($"Cannot add keys with length of '{key.Key.Length}' bytes.");
             }
         }
 

@@ -54,7 +54,7 @@ namespace Dradatia.Applications.AMBILLeasyReader
             e.Graphics.FillRectangle(new SolidBrush(BackColor), r);
 
             if (BorderSides != ToolStripStatusLabelBorderSides.None)
-                ControlPaint.DrawBorder3D(e.Graphics, r, BorderStyle, (Border3DSide)(int)BorderSides);
+                ControlPaint.DrawBorder3D(e.Graphics, r, BorderStyle, (Border3DSide)BorderSides);
 
             // Paint the label text.
             e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), 0, 0);

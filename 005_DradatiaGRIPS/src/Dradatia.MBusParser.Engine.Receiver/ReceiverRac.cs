@@ -362,7 +362,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 for (startIndex = 0; moduleLength > 0; startIndex += moduleLength, moduleLength = Math.Min(16, messageLen - startIndex))
                 {
                     var bytesBeforeCrc = messageBytes.SubArray(startIndex, moduleLength);
-                    var crc = BitConverter.GetBytes((ushort)~Crc16.Compute(0x3D65, 0, bytesBeforeCrc));
+                    var crc = BitConverter.GetBytes((ushort)~Crc16.Compute(Crc16.MBusPolynomial, Crc16.MbusSeed, bytesBeforeCrc));
                     byteList.AddRange(bytesBeforeCrc);
                     byteList.AddRange(crc);
                 }
@@ -383,7 +383,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 resultBytes.Add((byte)MO);
                 resultBytes.Add((byte)MessageBytesWithCrc.Length);
                 resultBytes.AddRange(MessageBytesWithCrc);
-                resultBytes.AddRange(BitConverter.GetBytes((ushort)~Crc16.Compute(0x3D65, 0, resultBytes.ToArray())));
+                resultBytes.AddRange(BitConverter.GetBytes((ushort)~Crc16.Compute(Crc16.MBusPolynomial, Crc16.MbusSeed, resultBytes.ToArray())));
                 return resultBytes.ToArray();
             }
             public iMessage Copy()

@@ -225,17 +225,17 @@ namespace Dradatia.MBusParser.Engine.Receiver
                 switch (myType)
                 {
                     case AmberCommandType.SetModeToT2Other:
-                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ 0x46, 0x01, 0x08 });
+                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ (byte)AmberConfigurationParameter.Mode_Preselect, 0x01, (byte)AmberModePreselect.T2Other });
                     case AmberCommandType.SetModeToC2T2Other:
-                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ 0x46, 0x01, 0x09 });
+                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ (byte)AmberConfigurationParameter.Mode_Preselect, 0x01, (byte)AmberModePreselect.C2T2Other });
                     case AmberCommandType.SetModeToC2Other:
-                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ 0x46, 0x01, 0x0E });
+                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ (byte)AmberConfigurationParameter.Mode_Preselect, 0x01, (byte)AmberModePreselect.C2Other });
                     case AmberCommandType.SetModeToT2Meter:
-                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ 0x46, 0x01, 0x07 });
+                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ (byte)AmberConfigurationParameter.Mode_Preselect, 0x01, (byte)AmberModePreselect.T2Meter });
                     case AmberCommandType.SetCommandOutput:
-                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ 0x05, 0x01, 0x01 });
+                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[]{ (byte)AmberConfigurationParameter.UART_CMD_Out_Enable, 0x01, 0x01 });
                     case AmberCommandType.EnableRssi:
-                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[] { 0x45, 0x01, 0x01 });
+                        return new clsMsgAmberCommand(AmberCommand.ConfigCc1125, new byte[] { (byte)AmberConfigurationParameter.RSSI_Enable, 0x01, 0x01 });
                     default:
                         return new clsMsgAmberCommand();
                 }

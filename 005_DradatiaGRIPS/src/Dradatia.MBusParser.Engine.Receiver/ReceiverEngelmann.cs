@@ -608,11 +608,18 @@ namespace Dradatia.MBusParser.Engine.Receiver
                     case EngelmannCommandTypeEnum.CommandMemoryConfiguration:
                         return new MsgEngelmannCommand(EngelmannCommandByteEnum.Memory_Configuration);
                     case EngelmannCommandTypeEnum.ParameterMemoryConfigurationSetStartStopNoDecryptEnableRssiLedsRxTxDisableSleepMbusModeT1QuitMemoryConfiguration:
-                        return new MsgEngelmannParameter(new byte[] { 0x36, 0x04, 0x3F, 0x00, 0x05, 0x01, 0x3A, 0x01, 0x04, 0x00, 0x03, 0x01, 0xFF});
+                        return new MsgEngelmannParameter(new byte[] {
+                            (byte)EngelmannMemoryAdressEnum.DATA_INTERFACE, (byte)EngelmannDataInterfaceEnum.Add_Start_Stop_Byte,
+                            (byte)EngelmannMemoryAdressEnum.DECRYPT_FLAG, 0x00,
+                            (byte)EngelmannMemoryAdressEnum.RSSI_MODE, (byte)EngelmannRssiModeEnum.Enabled,
+                            (byte)EngelmannMemoryAdressEnum.LED_CONTROL, (byte)EngelmannLedControlEnum.Enabled,
+                            (byte)EngelmannMemoryAdressEnum.SLEEP_MODE, (byte)EngelmannSleepModeEnum.DisableSleep,
+                            (byte)EngelmannMemoryAdressEnum.MBUS_MODE, (byte)EngelmannMbusModeEnum.T1,
+                            (byte)EngelmannMemoryAdressEnum.EXIT_FROM_MEMORY_CONFIGURATION});
                     case EngelmannCommandTypeEnum.CommandMbusMode:
                         return new MsgEngelmannCommand(EngelmannCommandByteEnum.M_Bus_Mode);
                     case EngelmannCommandTypeEnum.ParameterMbusMode:
-                        return new MsgEngelmannParameter(new byte[] { 0x01});
+                        return new MsgEngelmannParameter(new byte[] { (byte)EngelmannMbusModeEnum.T1});
                     case EngelmannCommandTypeEnum.ExitCommandMode:
                         return new MsgEngelmannCommand(EngelmannCommandByteEnum.Exit_Command);
                     default:

@@ -15,7 +15,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
     {
         private const byte Startbyte1 = 0x01;
         private const byte Startbyte2 = 0xFE;
-        private static readonly iMessage ReadTelegramMessage = new ConstantMessage(new byte[] { Startbyte1, Startbyte2, Command.ReadRadioTelegram1, Command.ReadRadioTelegram1, 0x5B, 0xA8 });
+        private static readonly iMessage ReadTelegramMessage = new ConstantMessage(new byte[] { Startbyte1, Startbyte2, 0x06, Command.ReadRadioTelegram1, 0x5B, 0xA8 });
         private static readonly iMessage ReadTelegramExtendedMessage = new ConstantMessage(new byte[] { Startbyte1, Startbyte2, 0x06, Command.ReadRadioTelegram2, 0x45, 0x09 });
         private static readonly iMessage ClearBufferMessage = new ConstantMessage(new byte[] { 0x12, 0x00 });
 

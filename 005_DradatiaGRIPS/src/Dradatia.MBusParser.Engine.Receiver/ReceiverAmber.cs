@@ -611,10 +611,8 @@ namespace Dradatia.MBusParser.Engine.Receiver
 
             private bool TokenIsCommandAck(Token token)
             {
-                var cmpRes = new ByteArrayComparer().Equals(token.Data,
+                return new ByteArrayComparer().Equals(token.Data,
                     new byte[] { 0xFF, 0x89, 0x01, 0x00, 0x77 });
-
-                return cmpRes;
             }
 
         #endregion

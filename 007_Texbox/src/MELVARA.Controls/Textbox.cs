@@ -622,7 +622,6 @@ namespace MELVARA.Controls
                 return true;
 
             double dblValue;
-            double dblExponent = Math.Pow(10, _intDigitsAfterDecimalPoint);
 
             if (double.TryParse(Text, out dblValue))
             {

@@ -318,10 +318,10 @@ namespace Dradatia.MBusParser.Engine.Receiver
             Parameters.Log.Debug("Test: Enabling receiver");
             EnableReceiver();
             Parameters.Log.Debug("Test: Start waiting for {0} ms", maxTime);
-            var state = WaitForState(maxTime, ReceiverState.ConnectedWaiting);
-            Parameters.Log.Debug("Test: Wait returned {0}", state);
+            var result = WaitForState(maxTime, ReceiverState.ConnectedWaiting);
+            Parameters.Log.Debug("Test: Wait returned {0}", result);
             if (!wasEnabled) DisableReceiver();
-            return state;
+            return result;
         }
 
         #region [StateHandling]

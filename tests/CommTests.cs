@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Dradatia.Interfaces.Mbus.Com;
@@ -119,6 +121,28 @@ namespace Dradatia.Tests
 
                 receiver.DisableReceiver();
                 Assert.True(WaitFor(() => receiver.ReceiverState == ReceiverState.Disconnected));
+            }
+        }
+
+        [Fact]
+        public void RacAsksAgainWhenARequestGoesUnanswered()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var parameters = new CommChannelReceiverParameters(CommChannelReceiverParameters.CreateReceiverParameters(ReceiverType.RacReceiver),
+                new CommChannelParameters("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port, enuCommDeviceType.SerialOverTcpIp, false), new DummyLog());
+            using (var receiver = ReceiverFactory.CreateReceiver(parameters, new Parser()))
+            {
+                receiver.EnableReceiver();
+                using (var rac = listener.AcceptTcpClient()) // hears the read requests and answers none
+                {
+                    rac.ReceiveTimeout = 5000;
+                    var requests = new byte[12];
+                    for (var read = 0; read < requests.Length; )
+                        read += rac.GetStream().Read(requests, read, requests.Length - read);
+                    Assert.Equal("01 FE 06 10 45 09 01 FE 06 10 45 09", BitConverter.ToString(requests).Replace('-', ' '));
+                }
+                listener.Stop();
             }
         }
 

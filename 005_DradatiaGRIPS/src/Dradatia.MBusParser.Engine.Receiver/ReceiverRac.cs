@@ -164,6 +164,7 @@ namespace Dradatia.MBusParser.Engine.Receiver
                                     {
                                         _CommChannel.Write(ReadTelegramExtendedMessage);
                                     }
+                                    RxBuffer.TimeWhenLastCharacterReceived = TickCounter.GetTicks();
                                 }
                                 catch (Exception )
                                 {
@@ -192,6 +193,12 @@ namespace Dradatia.MBusParser.Engine.Receiver
                         }
 
                         Application.DoEvents();
+                        if (TickCounter.GetTicks() - RxBuffer.TimeWhenLastCharacterReceived > 1000)
+                        {
+                            ReceiverState = ReceiverState.ConnectedRequesting;
+                            Parameters.Log.Debug("Timeout, dropping {0} bytes: '{1}'", RxBuffer.Data.Count, RxBuffer.Data.ToStringHex("-"));
+                            RxBuffer.Data.Clear();
+                        }
                         break;
 
                     case ReceiverState.Disconnecting:

@@ -10,6 +10,7 @@ using System.Threading;
 using Dradatia.Interfaces.Mbus.Com;
 using Dradatia.Logging;
 using Dradatia.MBusParser.Engine;
+using Dradatia.MBusParser.Engine.Extensions.Array;
 using Dradatia.MBusParser.Engine.Extensions.String;
 using Dradatia.MBusParser.Engine.Receiver;
 using Xunit;
@@ -138,9 +139,9 @@ namespace Dradatia.Tests
                 {
                     rac.ReceiveTimeout = 5000;
                     var requests = new byte[12];
-                    for (var read = 0; read < requests.Length; )
-                        read += rac.GetStream().Read(requests, read, requests.Length - read);
-                    Assert.Equal("01 FE 06 10 45 09 01 FE 06 10 45 09", BitConverter.ToString(requests).Replace('-', ' '));
+                    for (int read = 0, count = 1; read < requests.Length && count > 0; read += count)
+                        count = rac.GetStream().Read(requests, read, requests.Length - read);
+                    Assert.Equal("01 FE 06 10 45 09 01 FE 06 10 45 09", requests.ToStringHex(" "));
                 }
                 listener.Stop();
             }
